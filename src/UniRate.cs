@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+// UNIRATING
+
+public class UniRate : MonoBehaviour {
+
+}
