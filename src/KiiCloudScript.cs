@@ -56,6 +56,7 @@ public class KiiCloudScript : MonoBehaviour
 
 	void Update ()
 	{
+		checkInternet();
 		if (loginScript.loginStatus == LOGIN_STATUS.NOINTERNET)
 			return;
 		

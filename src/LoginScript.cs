@@ -70,6 +70,7 @@ public class LoginScript : MonoBehaviour {
 				return;
 			}
 			internetIsOn=true;
+			if (loginStatus==LOGIN_STATUS.NOINTERNET) loginStatus=LOGIN_STATUS.NONE;
 		}
 		else {
 			checkInter--;
