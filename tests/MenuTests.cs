@@ -1,0 +1,106 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests : SceneTest
+{
+	private string ValueAfter(string label)
+	{
+		GuiControl title = Find(Text(label), "label");
+		int at = Host.Controls.IndexOf(title);
+		return Host.Controls[at + 1].Text;
+	}
+
+	private void WaitForMenu()
+	{
+		StepUntil(() => Shows(Text("TapHere")));
+		Host.Step(60);
+	}
+
+	[Fact]
+	public void MainMenuShowsScoresAndATapStartsARun()
+	{
+		ToMenu();
+		Assert.True(Shows(Text("BestScore")));
+		Assert.True(Shows(Text("TimesPlayed")));
+		Host.Tap(384, 500);
+		Host.Step(60);
+		Assert.Equal(500, game.messOn);
+		Assert.True(Shows(Text("NormalGameHelp")));
+		Press(Text("Ok"));
+		Host.Step(120);
+		Assert.Equal(GAMEMODE.PLAYING_GAME, game.gameStatus);
+		Assert.NotEmpty(game.obstacleList);
+	}
+
+	[Fact]
+	public void TogglesBestScoreAndTimesPlayedLastAcrossARestart()
+	{
+		Assert.Equal(new int[] { 1, 1, 1, 0, 0 }, new int[] { game.soundIsOn, game.musicIsOn, game.adsIsOn, game.coins, game.selectedVehicle });
+		Assert.Equal("0", game.purchasedVehicles);
+		StartRun();
+		StepUntil(() => game.gameStatus == GAMEMODE.FINISHED_GAME, 3000);
+		int best = game.score + game.bonusScore;
+		Assert.True(best > 0);
+		Host.Step(120);
+		Press(Text("Menu"), "label");
+		WaitForMenu();
+		Press("imageSound");
+		Host.Step();
+		Press("imageMusic");
+		Start();
+		ToMenu();
+		Assert.NotNull(Find("imageNoSound"));
+		Assert.NotNull(Find("imageNoMusic"));
+		Assert.Equal(best.ToString(), ValueAfter("BestScore"));
+		Assert.Equal("1", ValueAfter("TimesPlayed"));
+		string saved = File.ReadAllText(prefsFile);
+		foreach (string plain in new string[] { "soundIsOn", "bestScore", "timesPlayed", "whichLanguage", "purchasedV", Text("ServerMessage").Split('\n')[0] })
+			Assert.DoesNotContain(plain, saved);
+	}
+
+	[Fact]
+	public void PauseFreezesARunUntilOkAndShowsTheWelcomeOnTheMenu()
+	{
+		StartRun();
+		Host.Pause();
+		Host.Step();
+		Host.Resume();
+		string[] frozen = scene.WorldLines().ToArray();
+		Host.Step(120);
+		Assert.True(Shows(Text("Paused")));
+		Assert.Equal(frozen, scene.WorldLines());
+		Press(Text("Ok"));
+		StepUntil(() => game.messOn == -1);
+		Host.Step(30);
+		Assert.NotEqual(frozen, scene.WorldLines());
+		Assert.Equal(GAMEMODE.PLAYING_GAME, game.gameStatus);
+		Start();
+		ToMenu();
+		Host.Pause();
+		Host.Resume();
+		StepUntil(() => Find(Text("Continue")) != null);
+		Assert.False(Shows(Text("TapHere")));
+	}
+
+	[Fact]
+	public void SavedMusicAndSoundOffSilenceTheNextStartUntilMusicIsTurnedOn()
+	{
+		ToMenu();
+		AudioSource menuMusic = scene.musicScript.musicMenu.GetComponent<AudioSource>();
+		Assert.True(menuMusic.isPlaying);
+		Press("imageMusic");
+		Host.Step();
+		Assert.True(menuMusic.mute);
+		Press("imageSound");
+		Start();
+		ToMenu();
+		menuMusic = scene.musicScript.musicMenu.GetComponent<AudioSource>();
+		Assert.False(menuMusic.isPlaying);
+		Assert.False(scene.soundScript.audioButtonPositive.activeSelf);
+		Press("imageNoMusic");
+		Host.Step();
+		Assert.True(menuMusic.isPlaying && !menuMusic.mute);
+	}
+}
