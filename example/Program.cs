@@ -60,10 +60,15 @@ public static class Program
 
 	private static bool Run(Scene scene, string command, string rest)
 	{
+		if (command == "type")
+		{
+			Host.Type(rest);
+			return true;
+		}
 		float[] n = Numbers(rest);
 		if (n == null)
 		{
-			return command == "type" && Type(rest);
+			return false;
 		}
 		switch (command + " " + n.Length)
 		{
@@ -102,13 +107,7 @@ public static class Program
 			Host.Resume();
 			return true;
 		}
-		return command == "type" && Type(rest);
-	}
-
-	private static bool Type(string text)
-	{
-		Host.Type(text);
-		return true;
+		return false;
 	}
 
 	private static void Print(List<string> lines)

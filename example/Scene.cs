@@ -354,7 +354,7 @@ public class Scene
 		{
 			Rect r = control.Rect;
 			string line = control.Kind + " " + Round(r.x) + " " + Round(r.y) + " " + Round(r.width) + " " + Round(r.height);
-			string text = (control.Text ?? "").Replace("\r\n", "\n").Replace("\n", "\\n");
+			string text = control.Text.Replace("\r\n", "\n").Replace("\n", "\\n");
 			lines.Add(text.Length == 0 ? line : line + " " + text);
 		}
 		return lines;

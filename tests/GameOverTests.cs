@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using GooglePlayGames;
@@ -9,22 +8,6 @@ using Xunit;
 
 public class GameOverTests : SceneTest
 {
-	private string Printed(Action action)
-	{
-		TextWriter stdout = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(stdout);
-		}
-		return printed.ToString();
-	}
-
 	private void Crash()
 	{
 		StepUntil(() => game.gameStatus == GAMEMODE.FINISHED_GAME, 3000);

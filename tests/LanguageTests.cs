@@ -4,12 +4,6 @@ using Xunit;
 
 public class LanguageTests : SceneTest
 {
-	private void WaitForMenu()
-	{
-		StepUntil(() => Shows(Text("TapHere")));
-		Host.Step(60);
-	}
-
 	[Fact]
 	public void FirstStartListsBothLanguagesAndOkKeepsSpanishForTheNextStart()
 	{

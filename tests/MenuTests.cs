@@ -12,12 +12,6 @@ public class MenuTests : SceneTest
 		return Host.Controls[at + 1].Text;
 	}
 
-	private void WaitForMenu()
-	{
-		StepUntil(() => Shows(Text("TapHere")));
-		Host.Step(60);
-	}
-
 	[Fact]
 	public void MainMenuShowsScoresAndATapStartsARun()
 	{

@@ -70,12 +70,33 @@ public abstract class SceneTest : IDisposable
 		Host.Step(60);
 	}
 
+	protected void WaitForMenu()
+	{
+		StepUntil(() => Shows(Text("TapHere")));
+		Host.Step(60);
+	}
+
 	protected void ToMenu()
 	{
 		ToWelcome();
 		Press(Text("Continue"));
-		StepUntil(() => Shows(Text("TapHere")));
-		Host.Step(60);
+		WaitForMenu();
+	}
+
+	protected string Printed(Action action)
+	{
+		TextWriter stdout = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(stdout);
+		}
+		return printed.ToString();
 	}
 
 	protected void StartRun()

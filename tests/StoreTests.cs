@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using GooglePlayGames;
@@ -152,13 +151,9 @@ public class StoreTests : SceneTest
 	{
 		ToMenu();
 		StepUntil(() => scene.gameCenterScript.gameCLoggedInStatus == GC_STATUS.LOGGED_IN);
-		PlayGamesPlatform.Scores["CgkIuJTB5uIeEAIQAQ"] = new List<long> { 120, 340 };
-		PlayGamesPlatform.Achievements["CgkIuJTB5uIeEAIQBQ"] = 100;
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
+		PlayGamesPlatform.Scores[GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD] = new List<long> { 120, 340 };
+		PlayGamesPlatform.Achievements[GameCenterScript.ACH_ZIGGYACHIEVEMENT1] = 100;
+		string printed = Printed(delegate {
 			Press("imageGameCenter");
 			Host.Step(60);
 			Press(Text("Leaderboards"));
@@ -166,13 +161,9 @@ public class StoreTests : SceneTest
 			Press("imageGameCenter");
 			Host.Step(60);
 			Press(Text("Achievements"));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("CgkIuJTB5uIeEAIQAQ 340", printed.ToString());
-		Assert.Contains("CgkIuJTB5uIeEAIQBQ 100", printed.ToString());
+		});
+		Assert.Contains(GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD + " 340", printed);
+		Assert.Contains(GameCenterScript.ACH_ZIGGYACHIEVEMENT1 + " 100", printed);
 	}
 
 	[Fact]

@@ -21,6 +21,7 @@ namespace ZKWCPP
 public static class CryptoPlayerPrefs
 {
 	private const int DefaultSalt = 0;
+	private const int IvLength = 16;
 	private const int MacLength = 16;
 
 	private static int salt = DefaultSalt;
@@ -126,14 +127,12 @@ public static class CryptoPlayerPrefs
 		{
 			aes.Key = aesKey;
 			aes.GenerateIV();
-			byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(value), aes.IV);
-			byte[] signed = new byte[aes.IV.Length + cipher.Length];
-			Buffer.BlockCopy(aes.IV, 0, signed, 0, aes.IV.Length);
-			Buffer.BlockCopy(cipher, 0, signed, aes.IV.Length, cipher.Length);
-			byte[] mac = HMACSHA256.HashData(macKey, signed);
-			byte[] data = new byte[signed.Length + MacLength];
-			Buffer.BlockCopy(signed, 0, data, 0, signed.Length);
-			Buffer.BlockCopy(mac, 0, data, signed.Length, MacLength);
+			byte[] iv = aes.IV;
+			byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(value), iv);
+			byte[] data = new byte[IvLength + cipher.Length + MacLength];
+			iv.CopyTo(data, 0);
+			cipher.CopyTo(data, IvLength);
+			HMACSHA256.HashData(macKey, data.AsSpan(0, IvLength + cipher.Length)).AsSpan(0, MacLength).CopyTo(data.AsSpan(IvLength + cipher.Length));
 			return Convert.ToBase64String(data);
 		}
 	}
@@ -143,31 +142,22 @@ public static class CryptoPlayerPrefs
 		DeriveKeys();
 		try
 		{
-			byte[] data = Convert.FromBase64String(stored ?? "");
-			const int ivLength = 16;
-			int cipherLength = data.Length - ivLength - MacLength;
+			byte[] data = Convert.FromBase64String(stored);
+			int signedLength = data.Length - MacLength;
+			int cipherLength = signedLength - IvLength;
 			if (cipherLength <= 0 || cipherLength % 16 != 0)
 			{
 				return null;
 			}
-			byte[] signed = new byte[ivLength + cipherLength];
-			Buffer.BlockCopy(data, 0, signed, 0, signed.Length);
-			byte[] mac = HMACSHA256.HashData(macKey, signed);
-			byte[] storedMac = new byte[MacLength];
-			Buffer.BlockCopy(data, signed.Length, storedMac, 0, MacLength);
-			Array.Resize(ref mac, MacLength);
-			if (!CryptographicOperations.FixedTimeEquals(storedMac, mac))
+			byte[] mac = HMACSHA256.HashData(macKey, data.AsSpan(0, signedLength));
+			if (!CryptographicOperations.FixedTimeEquals(data.AsSpan(signedLength), mac.AsSpan(0, MacLength)))
 			{
 				return null;
 			}
-			byte[] iv = new byte[ivLength];
-			byte[] cipher = new byte[cipherLength];
-			Buffer.BlockCopy(data, 0, iv, 0, ivLength);
-			Buffer.BlockCopy(data, ivLength, cipher, 0, cipherLength);
 			using (Aes aes = Aes.Create())
 			{
 				aes.Key = aesKey;
-				return Encoding.UTF8.GetString(aes.DecryptCbc(cipher, iv));
+				return Encoding.UTF8.GetString(aes.DecryptCbc(data.AsSpan(IvLength, cipherLength), data.AsSpan(0, IvLength)));
 			}
 		}
 		catch (FormatException)

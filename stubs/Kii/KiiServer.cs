@@ -97,9 +97,9 @@ namespace KiiCorp.Cloud.Storage
 		internal static List<KiiObject> BucketObjects(string bucket)
 		{
 			List<KiiObject> found = new List<KiiObject>();
-			foreach (string key in objects.Keys)
-				if (key.StartsWith("kiicloud://buckets/" + bucket + "/objects/", StringComparison.Ordinal))
-					found.Add(new KiiObject(new Uri(key), ObjectFields(new Uri(key))));
+			foreach (KeyValuePair<string, Dictionary<string, object>> entry in objects)
+				if (entry.Key.StartsWith("kiicloud://buckets/" + bucket + "/objects/", StringComparison.Ordinal))
+					found.Add(new KiiObject(new Uri(entry.Key), new Dictionary<string, object>(entry.Value)));
 			return found;
 		}
 	}
