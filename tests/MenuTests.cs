@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -76,6 +77,48 @@ public class MenuTests : SceneTest
 		Host.Resume();
 		StepUntil(() => Find(Text("Continue")) != null);
 		Assert.False(Shows(Text("TapHere")));
+	}
+
+	private class Enables : MonoBehaviour
+	{
+		public int count;
+
+		void OnEnable()
+		{
+			count++;
+		}
+	}
+
+	[Fact]
+	public void ARunPlaysOneTrackAndSkidsOnlyWhileTheirFlagsAreOnAndGameOverKeepsTheMenuMusicPlaying()
+	{
+		StartRun();
+		MusicScript music = scene.musicScript;
+		GameObject[] tracks = { music.musicMenu, music.musicGame1, music.musicGame2, music.musicGame3 };
+		List<AudioClip> oneShots = scene.gameAudioSource.GetComponent<AudioSource>().oneShots;
+		Assert.Single(tracks, track => track.activeSelf);
+		Assert.False(music.musicMenu.activeSelf);
+		Host.TapTwoFingers();
+		Assert.Contains(scene.soundScript.audioSkid, oneShots);
+		StepUntil(() => game.gameStatus == GAMEMODE.FINISHED_GAME, 3000);
+		Host.Step(120);
+		Enables enables = music.musicMenu.AddComponent<Enables>();
+		Host.Step();
+		Assert.Equal(1, enables.count);
+		Press(Text("Menu"), "label");
+		WaitForMenu();
+		Assert.Equal(1, enables.count);
+		Assert.True(music.musicMenu.GetComponent<AudioSource>().isPlaying);
+		Press("imageMusic");
+		Host.Step();
+		Press("imageSound");
+		Host.Step();
+		oneShots.Clear();
+		Host.Tap(384, 500);
+		StepUntil(() => game.gameStatus == GAMEMODE.PLAYING_GAME);
+		Host.TapTwoFingers();
+		Assert.DoesNotContain(tracks, track => track.activeSelf);
+		Assert.Empty(oneShots);
 	}
 
 	[Fact]

@@ -134,6 +134,27 @@ public class RunTests : RunScene
 	}
 
 	[Fact]
+	public void AHitWithALifeLeftRemovesOnlyThatCarAndTheLastLifeWithTenCoinsStillEndsTheRun()
+	{
+		Saved("selectedVehicle", 13);
+		Start();
+		StartRun();
+		GameObject hit = InLane(scene.gameModels.vehiclesArray[1]);
+		StepUntil(() => game.lives == 2, 200);
+		Assert.True(hit == null);
+		Assert.DoesNotContain(game.obstacleList, o => ReferenceEquals(o, hit));
+		Assert.NotEmpty(game.obstacleList);
+		Assert.Equal(GAMEMODE.PLAYING_GAME, game.gameStatus);
+		game.lives = 0;
+		game.coins = 10;
+		InLane(scene.gameModels.vehiclesArray[1]);
+		StepUntil(() => game.gameStatus == GAMEMODE.FINISHED_GAME, 200);
+		Assert.Equal(0, game.lives);
+		Assert.Equal(10, game.coins);
+		Assert.Equal(game.score + game.bonusScore, CryptoPlayerPrefs.GetInt("bestScore"));
+	}
+
+	[Fact]
 	public void RetryShowsAnAdOnlyWhileAdsAreOnAndTheRunWaitsAfterIt()
 	{
 		StartRun();

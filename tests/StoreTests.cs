@@ -147,6 +147,79 @@ public class StoreTests : SceneTest
 	}
 
 	[Fact]
+	public void ACarnageRunOrNoAdsCostTheirCoinsAndTooFewCoinsSendToTheEarnScreen()
+	{
+		int[,] offers = { { 12, 200 }, { 499, 500 } };
+		for (int i = 0; i < offers.GetLength(0); i++)
+		{
+			for (int enough = 0; enough < 2; enough++)
+			{
+				Start();
+				ToMenu();
+				int coins = offers[i, 1] - 1 + enough;
+				game.coins = coins;
+				CryptoPlayerPrefs.SetInt("coins", coins);
+				game.messOn = offers[i, 0];
+				Host.Step(60);
+				Assert.True(Shows(i == 0 ? Text("UnlocksIn") + " 600 " + Text("Plays") : Text("CoinsToRemoveAds")));
+				Press(Text("Purchase"));
+				Host.Step(60);
+				Assert.Equal(enough == 1 ? 0 : coins, game.coins);
+				Assert.Equal(game.coins, CryptoPlayerPrefs.GetInt("coins"));
+				if (enough == 0)
+					Assert.Equal(GAMEMODE.EARN, game.gameStatus);
+				else if (i == 0)
+					Assert.Equal(new object[] { GAMETYPE.BONUS2, 1 }, new object[] { game.gameType, CryptoPlayerPrefs.GetInt("bonus2IsOn") });
+				else
+					Assert.Equal(0, CryptoPlayerPrefs.GetInt("adsIsOn"));
+			}
+		}
+	}
+
+	[Fact]
+	public void GameServicesSendOneReportAFrameScoreFirstThenTheAchievementsInOrder()
+	{
+		ToMenu();
+		StepUntil(() => scene.gameCenterScript.gameCLoggedInStatus == GC_STATUS.LOGGED_IN);
+		GameCenterScript services = scene.gameCenterScript;
+		services.sendAchievement5(5);
+		services.sendAchievement2();
+		services.sendAchievement1();
+		services.sendScore(42, GAMETYPE.NORMAL);
+		services.sendScore(43, GAMETYPE.NORMAL);
+		List<string> sent = new List<string>();
+		for (int frame = 0; frame < 10; frame++)
+		{
+			Host.Step();
+			string[] arrived = PlayGamesPlatform.Scores.Keys.Concat(PlayGamesPlatform.Achievements.Keys).Except(sent).ToArray();
+			Assert.True(arrived.Length <= 1, string.Join(", ", arrived));
+			sent.AddRange(arrived);
+		}
+		Assert.Equal(new string[] { GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD, GameCenterScript.ACH_ZIGGYACHIEVEMENT1, GameCenterScript.ACH_ZIGGYACHIEVEMENT2, GameCenterScript.ACH_ZIGGYACHIEVEMENT5 }, sent);
+		Assert.Equal(new long[] { 43 }, PlayGamesPlatform.Scores[GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD]);
+	}
+
+	[Fact]
+	public void AFailedInventoryIsAskedAgainFourTimesAndAPurchaseThatCannotBeConsumedUnlocksNothing()
+	{
+		scene.inAppScript.getInAppProducts();
+		Host.Reachability = NetworkReachability.NotReachable;
+		Host.Step(20);
+		Assert.Equal(5, GoogleIAB.Calls.Count(c => c.StartsWith("queryInventory")));
+		Assert.Equal(IAP_STATUS.NOTGOT_IAPS, scene.inAppScript.iapStatus);
+		Assert.Equal(Text("PleaseWait"), scene.inAppScript.getInAppProductPrice(0));
+		Start();
+		ToMenu();
+		StepUntil(() => scene.inAppScript.iapStatus == IAP_STATUS.GOT_IAPS);
+		GoogleIAB.MarkPaid("zkp1a");
+		scene.inAppScript.makeInAppPurchase("zkp1a");
+		Host.Reachability = NetworkReachability.NotReachable;
+		StepUntil(() => Shows(Text("PurchaseUnsuccessful")));
+		Assert.Contains("consumeProduct zkp1a", GoogleIAB.Calls);
+		Assert.Equal("0", CryptoPlayerPrefs.GetString("purchasedV"));
+	}
+
+	[Fact]
 	public void GameServicesButtonPrintsTheKeptLeaderboardsAndAchievements()
 	{
 		ToMenu();

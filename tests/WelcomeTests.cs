@@ -72,6 +72,31 @@ public class WelcomeTests : SceneTest
 	}
 
 	[Fact]
+	public void GoingOfflineResetsTheSignInButNotTheStoreAndTheFacebookQuestionSavesTheAnswer()
+	{
+		ToWelcome();
+		StepUntil(() => login.loginStatusIAP == LOGIN_IAP.LOGIN_INIT);
+		string[] answers = { Text("No"), Text("Yes") };
+		LOGIN_FB[] logins = { LOGIN_FB.PART_LOGGEDIN, LOGIN_FB.FAIL };
+		for (int i = 0; i < answers.Length; i++)
+		{
+			SetOnline(false);
+			Assert.Equal(new object[] { LOGIN_FB.NONE, LOGIN_KII.NONE, LOGIN_GC.NONE, LOGIN_IAP.LOGIN_INIT },
+				new object[] { login.loginStatusFB, login.loginStatusKII, login.loginStatusGC, login.loginStatusIAP });
+			CryptoPlayerPrefs.SetInt("askedFacebook", 0);
+			Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			StepUntil(() => Shows(Text("LinkWithFacebook")));
+			Host.Step(60);
+			Assert.Equal(LOGIN_KII.NONE, login.loginStatusKII);
+			Press(answers[i]);
+			StepUntil(() => login.loginStatus == LOGIN_STATUS.LOGGEDIN);
+			Assert.Equal(logins[i], login.loginStatusFB);
+			Assert.Equal(i + 1, CryptoPlayerPrefs.GetInt("askedFacebook"));
+		}
+		Assert.Single(GoogleIAB.Calls, c => c.StartsWith("queryInventory"));
+	}
+
+	[Fact]
 	public void OfflinePurchasesDoNothingAndTheEarnScreenAsksForInternet()
 	{
 		Host.Reachability = NetworkReachability.NotReachable;
