@@ -98,7 +98,8 @@ public class MenuTests : SceneTest
 		List<AudioClip> oneShots = scene.gameAudioSource.GetComponent<AudioSource>().oneShots;
 		Assert.Single(tracks, track => track.activeSelf);
 		Assert.False(music.musicMenu.activeSelf);
-		Host.TapTwoFingers();
+		Host.Tap(384, 500);
+		Host.Step(30);
 		Assert.Contains(scene.soundScript.audioSkid, oneShots);
 		StepUntil(() => game.gameStatus == GAMEMODE.FINISHED_GAME, 3000);
 		Host.Step(120);
@@ -116,7 +117,11 @@ public class MenuTests : SceneTest
 		oneShots.Clear();
 		Host.Tap(384, 500);
 		StepUntil(() => game.gameStatus == GAMEMODE.PLAYING_GAME);
-		Host.TapTwoFingers();
+		Host.Step(150);
+		float lane = game.targetPlayerPos.x;
+		Host.Tap(384, 500);
+		Host.Step(30);
+		Assert.NotEqual(lane, game.targetPlayerPos.x);
 		Assert.DoesNotContain(tracks, track => track.activeSelf);
 		Assert.Empty(oneShots);
 	}
