@@ -135,7 +135,6 @@ public partial class GameLogic : MonoBehaviour
 				{
 			        gameSoundScript.playStopSound(gameSoundScript.audioButtonPositive,true,0.0f);
 					giftScript.stopGift();
-					messOff = true;
 					cameraOverlayStatus = CAMERA.OVERLAY_OFF;
 				}
 				return;

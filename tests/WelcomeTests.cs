@@ -102,18 +102,21 @@ public class WelcomeTests : SceneTest
 		Host.Reachability = NetworkReachability.NotReachable;
 		ToMenu();
 		Assert.Equal(LOGIN_STATUS.NOINTERNET, login.loginStatus);
-		Press("imageNoAds");
-		Host.Step();
-		string digits = Host.Controls.First(c => c.Kind == "label" && Regex.IsMatch(c.Text, @"^\d \d \d$")).Text;
-		foreach (string digit in digits.Split(' '))
-			Press("[ " + digit + " ]");
-		Host.Step(60);
-		Press(Text("IAP1"), "label");
-		Host.Step(120);
-		Assert.True(Shows(Text("PleaseWait")));
-		Assert.DoesNotContain(GoogleIAB.Calls, c => c.StartsWith("purchaseProduct"));
-		Press(Text("Cancel"));
-		StepUntil(() => Shows(Text("TapHere")));
+		for (int store = 0; store < 2; store++)
+		{
+			Press("imageNoAds");
+			Host.Step();
+			string digits = Host.Controls.First(c => c.Kind == "label" && Regex.IsMatch(c.Text, @"^\d \d \d$")).Text;
+			foreach (string digit in digits.Split(' '))
+				Press("[ " + digit + " ]");
+			Host.Step(60);
+			Press(Text("IAP1"), "label");
+			Host.Step(120);
+			Assert.True(Shows(Text("PleaseWait")));
+			Assert.DoesNotContain(GoogleIAB.Calls, c => c.StartsWith("purchaseProduct"));
+			Press(Text("Cancel"));
+			StepUntil(() => Shows(Text("TapHere")));
+		}
 		game.setGameStatus(GAMEMODE.EARN);
 		StepUntil(() => Shows(Text("NeedInternet")));
 		Press(Text("Continue"));
