@@ -55,6 +55,7 @@ public static class Program
 				Console.WriteLine("error: cannot run '" + line.TrimEnd() + "'");
 			}
 		}
+		PlayerPrefs.Save();
 		return 0;
 	}
 

@@ -357,6 +357,14 @@ public class Scene
 			string text = control.Text.Replace("\r\n", "\n").Replace("\n", "\\n");
 			lines.Add(text.Length == 0 ? line : line + " " + text);
 		}
+		foreach (GameObject root in roots)
+		{
+			Text label = root.GetComponent<Text>();
+			if (label != null && root.activeInHierarchy)
+			{
+				lines.Add("text " + label.text);
+			}
+		}
 		return lines;
 	}
 
