@@ -29,6 +29,7 @@ public abstract class SceneTest : IDisposable
 	{
 		Host.Reset();
 		File.Delete(prefsFile);
+		File.Delete(prefsFile + ".kii");
 	}
 
 	protected GameLogic game { get { return scene.gameLogic; } }

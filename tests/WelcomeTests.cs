@@ -59,10 +59,13 @@ public class WelcomeTests : SceneTest
 		Host.Step(300);
 		Assert.Equal(LOGIN_STATUS.NOINTERNET, login.loginStatus);
 		Assert.False(scene.kiiCloudScript.userLoggedIn);
-		SetOnline(true);
+		Start();
+		ToWelcome();
+		StepUntil(() => login.loginStatus == LOGIN_STATUS.LOGGEDIN);
 		Assert.True(scene.kiiCloudScript.userLoggedIn);
 		Assert.Single(KiiServer.Users);
 		Assert.Equal(token, CryptoPlayerPrefs.GetString("usertoken"));
+		Assert.Equal(token, KiiUser.AccessToken);
 		KiiServer.InvalidateTokens();
 		SetOnline(false);
 		SetOnline(true);

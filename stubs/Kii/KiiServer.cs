@@ -1,6 +1,9 @@
-// Plain stand-in for the Kii Cloud server: users, tokens, objects and analytics events in memory for the life of the process.
+// Plain stand-in for the Kii Cloud server: users and their tokens kept in a file beside the prefs file, objects and analytics events in memory for the life of the process.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 using KiiCorp.Cloud.Analytics;
 
@@ -12,6 +15,16 @@ namespace KiiCorp.Cloud.Storage
 		public static readonly List<KiiEvent> Events = new List<KiiEvent>();
 		static readonly Dictionary<string, KiiUser> tokens = new Dictionary<string, KiiUser>();
 		static readonly Dictionary<string, Dictionary<string, object>> objects = new Dictionary<string, Dictionary<string, object>>();
+		static bool loaded;
+
+		class SavedUser
+		{
+			public string Token { get; set; }
+			public string FacebookToken { get; set; }
+			public bool Pseudo { get; set; }
+			public string Displayname { get; set; }
+			public Dictionary<string, object> Fields { get; set; }
+		}
 
 		static KiiServer()
 		{
@@ -20,6 +33,7 @@ namespace KiiCorp.Cloud.Storage
 				Events.Clear();
 				tokens.Clear();
 				objects.Clear();
+				loaded = false;
 				KiiUser.CurrentUser = null;
 			};
 		}
@@ -42,10 +56,43 @@ namespace KiiCorp.Cloud.Storage
 			tokens.Clear();
 			foreach (KiiUser user in Users)
 				user.token = null;
+			Save();
+		}
+
+		static string UsersFile
+		{
+			get { return string.IsNullOrEmpty(PlayerPrefs.file) ? null : PlayerPrefs.file + ".kii"; }
+		}
+
+		static void Load()
+		{
+			if (loaded)
+				return;
+			loaded = true;
+			if (UsersFile == null || !File.Exists(UsersFile))
+				return;
+			foreach (SavedUser saved in JsonSerializer.Deserialize<List<SavedUser>>(File.ReadAllText(UsersFile)))
+			{
+				KiiUser user = NewUser(saved.Pseudo);
+				user.token = saved.Token;
+				user.facebookToken = saved.FacebookToken;
+				user.Displayname = saved.Displayname;
+				foreach (KeyValuePair<string, object> field in saved.Fields)
+					user.fields[field.Key] = field.Value;
+				if (user.token != null)
+					tokens[user.token] = user;
+			}
+		}
+
+		internal static void Save()
+		{
+			if (UsersFile != null)
+				File.WriteAllText(UsersFile, JsonSerializer.Serialize(Users.Select(u => new SavedUser { Token = u.token, FacebookToken = u.facebookToken, Pseudo = u.IsPseudoUser, Displayname = u.Displayname, Fields = u.fields }).ToList()));
 		}
 
 		internal static void Send(Func<Exception> work, Action<Exception> done)
 		{
+			Load();
 			bool online = Host.Online;
 			Host.Later(delegate {
 				done(online ? work() : new Exception("Network unreachable: the device is offline"));
@@ -76,6 +123,7 @@ namespace KiiCorp.Cloud.Storage
 			{
 				user.token = Guid.NewGuid().ToString("N");
 				tokens[user.token] = user;
+				Save();
 			}
 			KiiUser.CurrentUser = user;
 		}

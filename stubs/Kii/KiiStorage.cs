@@ -38,7 +38,7 @@ namespace KiiCorp.Cloud.Storage
 
 	public class KiiUser
 	{
-		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+		internal readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 		internal string token;
 		internal string facebookToken;
 
@@ -56,7 +56,7 @@ namespace KiiCorp.Cloud.Storage
 
 		public bool IsPseudoUser { get; private set; }
 
-		public string Displayname { get; private set; }
+		public string Displayname { get; internal set; }
 
 		public static void RegisterAsPseudoUser(UserFields userFields, Action<KiiUser, Exception> callback)
 		{
@@ -83,6 +83,7 @@ namespace KiiCorp.Cloud.Storage
 				if (KiiServer.UserByToken(token) != this)
 					return new Exception("Unauthorized: the user's access token is not valid");
 				Store(userFields);
+				KiiServer.Save();
 				return null;
 			}, e => callback(this, e));
 		}
