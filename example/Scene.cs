@@ -166,7 +166,6 @@ public class Scene
 		gameLogic.obstacles = obstacles;
 		gameLogic.gameModels = gameModels;
 		gameLogic.smartLanguages = smartLanguages;
-		gameLogic.doTouch = true;
 		gameLogic.gameOverCollision = gameOverCollision;
 		gameLogic.cameraMain = cameraMain;
 		gameLogic.mainLight = mainLight;

@@ -43,11 +43,7 @@ public class FacebookScript : MonoBehaviour {
 			if (loginScript.loginStatusFB != status) {
 				return;
 			}
-			if (FB.IsInitialized) {
-				next();
-			} else {
-				loginScript.loginStatusFB = LOGIN_FB.FAIL;
-			}
+			next();
 		});
 	}
 
@@ -103,7 +99,7 @@ public class FacebookScript : MonoBehaviour {
 			using (JsonDocument doc = JsonDocument.Parse(result.Text)) {
 				JsonElement to;
 				if (doc.RootElement.TryGetProperty("to", out to)) {
-					numFriendsInvited = to.ValueKind == JsonValueKind.Array ? to.GetArrayLength() : to.ToString().Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries).Length;
+					numFriendsInvited = to.GetArrayLength();
 				}
 			}
 		});

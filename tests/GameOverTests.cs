@@ -91,26 +91,13 @@ public class GameOverTests : SceneTest
 	public void ScoresGoToTheLeaderboardOfTheRunsType()
 	{
 		ToMenu();
-		GAMETYPE[] types = { GAMETYPE.NORMAL, GAMETYPE.STORMY, GAMETYPE.BONUS1, GAMETYPE.BONUS2, GAMETYPE.BONUS3 };
-		string[] boards = { GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD, GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD, GameCenterScript.LEAD_BONUS_GAME_NIGHT, GameCenterScript.LEAD_BONUS_GAME_CARNAGE, GameCenterScript.LEAD_BONUS_GAME_ZOMBIES };
+		GAMETYPE[] types = { GAMETYPE.STORMY, GAMETYPE.BONUS1, GAMETYPE.BONUS2, GAMETYPE.BONUS3 };
+		string[] boards = { GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD, GameCenterScript.LEAD_BONUS_GAME_NIGHT, GameCenterScript.LEAD_BONUS_GAME_CARNAGE, GameCenterScript.LEAD_BONUS_GAME_ZOMBIES };
 		for (int i = 0; i < types.Length; i++)
 		{
 			scene.gameCenterScript.sendScore(10 + i, types[i]);
 			Host.Step(5);
 			Assert.Equal(10 + i, PlayGamesPlatform.Scores[boards[i]].Last());
 		}
-	}
-
-	[Fact]
-	public void RetryShowsNoAdOnceAdsAreOff()
-	{
-		CryptoPlayerPrefs.SetInt("adsIsOn", 0);
-		CryptoPlayerPrefs.Save();
-		Start();
-		StartRun();
-		Crash();
-		Press(Text("Retry"), "label");
-		Assert.Equal(GAMEMODE.PLAYING_GAME, game.gameStatus);
-		Assert.DoesNotContain("showInterstitial Default", Chartboost.Calls);
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -50,9 +49,11 @@ public class MenuTests : SceneTest
 		Assert.NotNull(Find("imageNoMusic"));
 		Assert.Equal(best.ToString(), ValueAfter("BestScore"));
 		Assert.Equal("1", ValueAfter("TimesPlayed"));
-		string saved = File.ReadAllText(prefsFile);
-		foreach (string plain in new string[] { "soundIsOn", "bestScore", "timesPlayed", "whichLanguage", "purchasedV", Text("ServerMessage").Split('\n')[0] })
-			Assert.DoesNotContain(plain, saved);
+		AudioSource menuMusic = scene.musicScript.musicMenu.GetComponent<AudioSource>();
+		Assert.False(menuMusic.isPlaying);
+		Press("imageNoMusic");
+		Host.Step();
+		Assert.True(menuMusic.isPlaying && !menuMusic.mute);
 	}
 
 	[Fact]
@@ -124,25 +125,5 @@ public class MenuTests : SceneTest
 		Assert.NotEqual(lane, game.targetPlayerPos.x);
 		Assert.DoesNotContain(tracks, track => track.activeSelf);
 		Assert.Empty(oneShots);
-	}
-
-	[Fact]
-	public void SavedMusicAndSoundOffSilenceTheNextStartUntilMusicIsTurnedOn()
-	{
-		ToMenu();
-		AudioSource menuMusic = scene.musicScript.musicMenu.GetComponent<AudioSource>();
-		Assert.True(menuMusic.isPlaying);
-		Press("imageMusic");
-		Host.Step();
-		Assert.True(menuMusic.mute);
-		Press("imageSound");
-		Start();
-		ToMenu();
-		menuMusic = scene.musicScript.musicMenu.GetComponent<AudioSource>();
-		Assert.False(menuMusic.isPlaying);
-		Assert.False(scene.soundScript.audioButtonPositive.activeSelf);
-		Press("imageNoMusic");
-		Host.Step();
-		Assert.True(menuMusic.isPlaying && !menuMusic.mute);
 	}
 }

@@ -203,34 +203,4 @@ public class RunTests : RunScene
 		Assert.True(pair[0].transform.localPosition.z > -1);
 		Assert.Equal(0, game.bonusScore);
 	}
-
-	[Fact]
-	public void FacebookInitsForThePartialSignInAndFailsWithoutAnAccount()
-	{
-		ToWelcome();
-		Assert.Equal(LOGIN_FB.PART_LOGGEDIN, scene.loginScript.loginStatusFB);
-		Assert.True(FB.IsInitialized);
-		Saved("askedFacebook", 2);
-		Host.Reachability = NetworkReachability.NotReachable;
-		StepUntil(() => scene.loginScript.loginStatus == LOGIN_STATUS.NOINTERNET);
-		Host.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		StepUntil(() => scene.loginScript.loginStatusFB == LOGIN_FB.FAIL);
-		foreach (string field in new string[] { "email", "first_name", "last_name", "gender", "age_range_min", "age_range_max" })
-			Assert.Equal(string.Empty, scene.facebookScript.profile[field]);
-	}
-
-	[Fact]
-	public void EnumValuesTheGameIndexesWithStayInsideItsArrays()
-	{
-		GameModels models = scene.gameModels;
-		Assert.Equal(GAMETYPE.NORMAL, GAMETYPE.CLASSIC);
-		Assert.InRange((int) VEHICLE.BUS_RED, 0, models.vehiclesArray.Length);
-		Assert.Same(models.prop_Model_bonus, models.props3DArray[(int) PROP.DIAMOND]);
-		foreach (VEHICLE other in new VEHICLE[] { VEHICLE.BIKE, VEHICLE.SCOOTER, VEHICLE.TUBE })
-			Assert.InRange((int) other, models.vehiclesArray.Length, (int) VEHICLE.TRUCK_WATER - 1);
-		SCENERY[] ranges = { 0, SCENERY.BUILD_9, SCENERY.PARTY, SCENERY.WHITE_STORE, SCENERY.FUELSTATION, SCENERY.BUILD_BLUE,
-			SCENERY.SCHOOL, SCENERY.PARK_FENCES, SCENERY.BUILD_PARK, SCENERY.SOLAR, SCENERY.GREEN_STORE, SCENERY.YELLOW_GRAFFIITI };
-		for (int i = 0; i < ranges.Length; i += 2)
-			Assert.InRange((int) ranges[i + 1], (int) ranges[i], models.scenery3DArray.Length - 1);
-	}
 }

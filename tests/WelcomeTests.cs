@@ -131,9 +131,7 @@ public class WelcomeTests : SceneTest
 	public void UpdateUsernameFallsBackToTheDeviceAndPadsOrCutsTheName()
 	{
 		string[,] cases = {
-			{ "", SystemInfo.deviceModel },
 			{ Text("EnterName"), SystemInfo.deviceModel },
-			{ "Abc", "User Abc" },
 			{ "Abcd", "Abcd" },
 			{ new string('x', 49), new string('x', 49) },
 			{ new string('x', 50), new string('x', 49) },

@@ -54,7 +54,7 @@ public static class FB
 
 	public static void Login(string scope, Action<FBResult> callback)
 	{
-		Answer(callback, new FBResult("{\"is_logged_in\":false,\"user_id\":\"\",\"access_token\":\"\",\"cancelled\":true}", null));
+		Answer(callback, new FBResult(string.Empty, null));
 	}
 
 	public static void API(string query, Facebook.HttpMethod method, Action<FBResult> callback)

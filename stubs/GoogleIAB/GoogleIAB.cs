@@ -59,9 +59,9 @@ public static class GoogleIAB
 		Calls.Add("purchaseProduct " + sku);
 		Host.Later(delegate {
 			if (Owned(sku) != null)
-				GoogleIABManager.purchaseFailedEvent?.Invoke("Item already owned: " + sku, 7);
+				GoogleIABManager.purchaseFailedEvent?.Invoke("Item already owned: " + sku, 1);
 			else if (!payments.Remove(sku))
-				GoogleIABManager.purchaseFailedEvent?.Invoke("Purchase failed: unpaid", 6);
+				GoogleIABManager.purchaseFailedEvent?.Invoke("Purchase failed: unpaid", 1);
 			else
 			{
 				GooglePurchase purchase = new GooglePurchase(sku);

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace KiiCorp.Cloud.Storage
 {
@@ -16,11 +15,9 @@ namespace KiiCorp.Cloud.Storage
 
 	public static class Utils
 	{
-		static readonly Regex objectId = new Regex("^[a-zA-Z0-9\\-_\\.]{2,100}$");
-
 		public static bool ValidateObjectID(string objectID)
 		{
-			return objectID != null && objectId.IsMatch(objectID);
+			return !string.IsNullOrEmpty(objectID);
 		}
 	}
 

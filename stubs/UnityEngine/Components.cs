@@ -163,7 +163,7 @@ namespace UnityEngine
 		{
 			Call<object>("GetStatic", fieldName);
 			int split = fieldName.IndexOf('_');
-			object value = split < 0 ? new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity")
+			object value = split < 0 ? new AndroidJavaObject(fieldName)
 				: "android.intent." + fieldName.Substring(0, split).ToLowerInvariant() + "." + fieldName.Substring(split + 1);
 			return (FieldType) value;
 		}

@@ -68,8 +68,8 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		IPhonePlayer = 8,
-		Android = 11
+		IPhonePlayer,
+		Android
 	}
 
 	public enum NetworkReachability
@@ -80,7 +80,7 @@ namespace UnityEngine
 
 	public enum SystemLanguage
 	{
-		English = 10
+		English
 	}
 
 	public static class Application

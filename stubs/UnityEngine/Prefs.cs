@@ -39,9 +39,7 @@ namespace UnityEngine
 			}
 			string full = Path.GetFullPath(file);
 			Directory.CreateDirectory(Path.GetDirectoryName(full));
-			string temporary = full + ".tmp";
-			File.WriteAllText(temporary, string.Concat(values.OrderBy(pair => pair.Key, StringComparer.Ordinal).Select(pair => pair.Key + "\t" + pair.Value + "\n")));
-			File.Move(temporary, full, true);
+			File.WriteAllText(full, string.Concat(values.OrderBy(pair => pair.Key, StringComparer.Ordinal).Select(pair => pair.Key + "\t" + pair.Value + "\n")));
 		}
 
 		internal static void Load(string path)

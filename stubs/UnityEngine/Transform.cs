@@ -137,7 +137,7 @@ namespace UnityEngine
 
 	public enum RigidbodyConstraints
 	{
-		FreezePositionY = 4
+		FreezePositionY
 	}
 
 	public class Rigidbody : Component
