@@ -13,7 +13,6 @@ namespace KiiCorp.Cloud.Storage
 	{
 		public static readonly List<KiiUser> Users = new List<KiiUser>();
 		public static readonly List<KiiEvent> Events = new List<KiiEvent>();
-		static readonly Dictionary<string, KiiUser> tokens = new Dictionary<string, KiiUser>();
 		static readonly Dictionary<string, Dictionary<string, object>> objects = new Dictionary<string, Dictionary<string, object>>();
 		static bool loaded;
 
@@ -31,7 +30,6 @@ namespace KiiCorp.Cloud.Storage
 			Host.Resetting += delegate {
 				Users.Clear();
 				Events.Clear();
-				tokens.Clear();
 				objects.Clear();
 				loaded = false;
 				KiiUser.CurrentUser = null;
@@ -53,7 +51,6 @@ namespace KiiCorp.Cloud.Storage
 
 		public static void InvalidateTokens()
 		{
-			tokens.Clear();
 			foreach (KiiUser user in Users)
 				user.token = null;
 			Save();
@@ -79,8 +76,6 @@ namespace KiiCorp.Cloud.Storage
 				user.Displayname = saved.Displayname;
 				foreach (KeyValuePair<string, object> field in saved.Fields)
 					user.fields[field.Key] = field.Value;
-				if (user.token != null)
-					tokens[user.token] = user;
 			}
 		}
 
@@ -122,7 +117,6 @@ namespace KiiCorp.Cloud.Storage
 			if (user.token == null)
 			{
 				user.token = Guid.NewGuid().ToString("N");
-				tokens[user.token] = user;
 				Save();
 			}
 			KiiUser.CurrentUser = user;
@@ -130,10 +124,7 @@ namespace KiiCorp.Cloud.Storage
 
 		internal static KiiUser UserByToken(string token)
 		{
-			KiiUser user;
-			if (token != null && tokens.TryGetValue(token, out user))
-				return user;
-			return null;
+			return token == null ? null : Users.Find(u => u.token == token);
 		}
 
 		internal static Dictionary<string, object> ObjectFields(Uri uri)
