@@ -284,8 +284,10 @@ public class GameCenterScript : MonoBehaviour {
 	
 	private void doSendAchievement5()
 	{
-		// Progress is times divided by 10, so 5 gives 0.5 and 10 gives 1.0.
-		float progress = timesToSend / 10.0f;
+		// Progress is a percentage of 10 plays, so 5 gives 50 and 10 gives 100.
+		float progress = timesToSend * 10.0f;
+		
+		sendStatus = SEND_STATUS.SENDING;
 		
 		sendTheAchievement5 = false;
 		

@@ -57,9 +57,8 @@ public partial class GameLogic : MonoBehaviour
     /// </summary>
     private void startGame(bool setStatusFlag = true)
     {
-		// Coins are zeroed and saved at the start of each run, so no coins carry over from one run
-		// to the next.
-		coins = 0;
+		// The coin balance is saved at the start of each run, so the coins of the last run carry
+		// over.
             
             CryptoPlayerPrefs.SetInt( "coins", coins );
 CryptoPlayerPrefs.Save();

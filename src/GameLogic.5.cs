@@ -241,10 +241,8 @@ public partial class GameLogic : MonoBehaviour {
 	    float colorP=0.1f*missedBonus;
 	    if (colorP>1.0f) colorP=1.0f;
 		bwToColourScript.effectAmount=colorP;
-		// Both calls share cameraVelocity, so the position and rotation damping feed into the same
-		// velocity state.
 		cameraMain.transform.localPosition = Vector3.SmoothDamp(cameraMain.transform.localPosition, cameraEndPosV, ref cameraVelocity, 3.0f);
-		cameraMain.transform.localEulerAngles=Vector3.SmoothDamp(cameraMain.transform.localEulerAngles, cameraEndRotV, ref cameraVelocity, 3.0f);
+		cameraMain.transform.localEulerAngles=Vector3.SmoothDamp(cameraMain.transform.localEulerAngles, cameraEndRotV, ref cameraRotVelocity, 3.0f);
 
 	}
 	
@@ -385,23 +383,23 @@ public partial class GameLogic : MonoBehaviour {
 		if (drs5<0)	drs5=0;
 		int drs4=mapRow-4;
 		if (drs4<0)	drs4=0;
-		if (mapData[2,drs8].modelObj.model && mapData[2,drs8].modelObj.model.name=="road_t_mesh(clone)") {// the JUNCTION is 8 rows away
+		if (mapData[2,drs8].modelObj.model && mapData[2,drs8].modelObj.model.name=="road_t_mesh(Clone)") {// the JUNCTION is 8 rows away
 			return true;
 		}
 		else		
-		if (mapData[2,drs7].modelObj.model && mapData[2,drs7].modelObj.model.name=="road_t_mesh(clone)") {
+		if (mapData[2,drs7].modelObj.model && mapData[2,drs7].modelObj.model.name=="road_t_mesh(Clone)") {
 			return true;
 		}
 		else		
-		if (mapData[2,drs6].modelObj.model && mapData[2,drs6].modelObj.model.name=="road_t_mesh(clone)") {
+		if (mapData[2,drs6].modelObj.model && mapData[2,drs6].modelObj.model.name=="road_t_mesh(Clone)") {
 			return true;
 		}
 		else		
-		if (mapData[2,drs5].modelObj.model && mapData[2,drs5].modelObj.model.name=="road_t_mesh(clone)") {
+		if (mapData[2,drs5].modelObj.model && mapData[2,drs5].modelObj.model.name=="road_t_mesh(Clone)") {
 			return true;
 		}
 		else		
-		if (mapData[2,drs4].modelObj.model && mapData[2,drs4].modelObj.model.name=="road_t_mesh(clone)") {
+		if (mapData[2,drs4].modelObj.model && mapData[2,drs4].modelObj.model.name=="road_t_mesh(Clone)") {
 			return true;
 		}
 		return false;
@@ -508,9 +506,7 @@ public partial class GameLogic : MonoBehaviour {
                 }
             }
 		}
-		// Obstacles scroll toward +z each frame; removal inside this forward loop shifts the next
-		// element into slot i, so that element skips one frame's move and checks until the next
-		// call.
+		// Obstacles scroll toward +z each frame.
 		for (int i=0; i < obstacleList.Count; i++ )
 		{	
             GameObject obstacle = (GameObject)obstacleList[i];
@@ -524,7 +520,7 @@ public partial class GameLogic : MonoBehaviour {
 			// obstacles up, so high ones are kept and still scroll.
 			if (gameType!=GAMETYPE.STORMY && pos.y>10f)  {
 				Destroy ( obstacle );
-				obstacleList.RemoveAt(i);		
+				obstacleList.RemoveAt(i--);		
 			}
 			else {
 				if (pos.z>-43f  && soundIsOn==1 && obstacle.transform.audio!=null) { // engine sound cars approaching
@@ -549,7 +545,7 @@ public partial class GameLogic : MonoBehaviour {
 					if (gameType!=GAMETYPE.BONUS3)
 						score++;
 					Destroy(obstacle);
-					obstacleList.RemoveAt(i);
+					obstacleList.RemoveAt(i--);
 					//score affects the STAGE number
 					int sn=0;
 					if (score>5)
@@ -595,7 +591,7 @@ public partial class GameLogic : MonoBehaviour {
 				// to the end of the frame, so the write is harmless.
 				if (pos.z>20f) {
 					Destroy ( gob );
-					sceneryList.RemoveAt(i);		
+					sceneryList.RemoveAt(i--);		
 				}
 				gob.transform.localPosition = pos;
 			}
@@ -613,14 +609,14 @@ public partial class GameLogic : MonoBehaviour {
 				gob.GetComponent<ParticleEmitter>().worldVelocity=wVel;
 				if (pos.z>20f) {
 					Destroy ( gob );
-					propsList.RemoveAt(i);		
+					propsList.RemoveAt(i--);		
 				}
 				gob.transform.localPosition = pos;
 			}
 			else {
 				if (pos.z>0f) {
 					Destroy ( gob );
-					propsList.RemoveAt(i);		
+					propsList.RemoveAt(i--);		
 				}
 				gob.transform.localPosition = pos;
 			}
@@ -637,7 +633,7 @@ public partial class GameLogic : MonoBehaviour {
 				pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
 				if (pos.z>0f) {
 					Destroy ( gob );
-					pavementList.RemoveAt(i);		
+					pavementList.RemoveAt(i--);		
 				}
 				gob.transform.localPosition = pos;
 				Animator animate=gob.GetComponent<Animator>();
@@ -656,7 +652,7 @@ public partial class GameLogic : MonoBehaviour {
 				pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
 				if (pos.z>0f) {
 					Destroy ( gob );
-					pavementList.RemoveAt(i);		
+					pavementList.RemoveAt(i--);		
 				}
 				gob.transform.localPosition = pos;
 			}
@@ -670,14 +666,13 @@ public partial class GameLogic : MonoBehaviour {
             GameObject bonus = (GameObject)bonusList[i];
 			Vector3 pos=bonus.transform.localPosition;
 			pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
-			// A bonus can be removed twice in one pass if it is both below y -10 and past z 0.
 			if (pos.y<-10) {
 				Destroy ( bonus );
-				bonusList.RemoveAt(i);						
+				bonusList.RemoveAt(i--);						
 			}				
-			if (pos.z>0f) {
+			else if (pos.z>0f) {
 				Destroy ( bonus );
-				bonusList.RemoveAt(i);	
+				bonusList.RemoveAt(i--);	
 				missedBonus++;
 			}
 			// A HITBONUS bonus sinks lastCollision by one unit per frame, so lastCollision must be
@@ -772,11 +767,9 @@ public partial class GameLogic : MonoBehaviour {
 			                if ( isSwipe && gestureTime < maxSwipeTime && gestureDist > minSwipeDist){
 			                    Vector2 direction = touch.position - fingerStartPos;
 			                    Vector2 swipeType = Vector2.zero;
-			                    // The x size is compared against the sign of y (-1, 0 or 1), not
-			                    // its size, so almost any swipe with sideways travel counts as
-			                    // horizontal. Right swipes step selectedVehicle up, left swipes
-			                    // step it down.
-			                    if(Mathf.Abs(direction.x) > Mathf.Sign(direction.y))
+			                    // A swipe with more sideways than vertical travel is horizontal.
+			                    // Right swipes step selectedVehicle up, left swipes step it down.
+			                    if(Mathf.Abs(direction.x) > Mathf.Abs(direction.y))
 			                    {
 			                        swipeType = Vector2.right * Mathf.Sign(direction.x);
 									if (swipeType.x>0)

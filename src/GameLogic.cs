@@ -13,6 +13,7 @@ public partial class GameLogic : MonoBehaviour
 	public AgeGateScript ageGateScript;
 
 	public Vector3 cameraVelocity = Vector3.zero;
+	public Vector3 cameraRotVelocity = Vector3.zero;
 
 	/// <summary>
 	/// one_click, timer_running and timer_for_double_click carry the state of a double-click

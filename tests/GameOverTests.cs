@@ -35,7 +35,7 @@ public class GameOverTests : SceneTest
 		Assert.Equal(new long[] { total }, PlayGamesPlatform.Scores[GameCenterScript.LEAD_ZIGGYMAINLEADERBOARD]);
 		Assert.True(Sent(GameCenterScript.ACH_ZIGGYACHIEVEMENT1));
 		Assert.False(Sent(GameCenterScript.ACH_ZIGGYACHIEVEMENT2));
-		Assert.Equal(0.1, PlayGamesPlatform.Achievements[GameCenterScript.ACH_ZIGGYACHIEVEMENT5], 3);
+		Assert.Equal(10, PlayGamesPlatform.Achievements[GameCenterScript.ACH_ZIGGYACHIEVEMENT5], 3);
 		Assert.Contains(KiiServer.Events, e => e.Type == "gameOver" && (int) e["gameOverScore"] == total);
 		string printed = Printed(() => Press(Text("Retry"), "label"));
 		Assert.Contains("showInterstitial Default", Chartboost.Calls);

@@ -99,6 +99,11 @@ public class RunTests : RunScene
 		Drive(() => game.score > 5 && game.playerSpeed > 0.45f && game.bonusScore > 0);
 		Assert.Equal(3, game.lives);
 		Assert.Equal(game.bonusScore, game.coins);
+		GameObject sunk = Place(scene.gameModels.props3DArray[(int) PROP.DIAMOND], game.bonusList, -game.targetPlayerPos.x, -0.01f, -11);
+		GameObject next = Place(scene.gameModels.props3DArray[(int) PROP.DIAMOND], game.bonusList, -game.targetPlayerPos.x, -40, 6);
+		Host.Step();
+		Assert.True(sunk == null);
+		Assert.Contains(next, game.bonusList);
 		Assert.NotNull(Find((game.score + game.bonusScore).ToString(), "label"));
 		StepUntil(() => game.lives < 3, 1200);
 		Host.Step();

@@ -156,7 +156,7 @@ public class StoreTests : SceneTest
 			{
 				Start();
 				ToMenu();
-				int coins = offers[i, 1] - 1 + enough;
+				int coins = offers[i, 1] - 1 + enough * 2;
 				game.coins = coins;
 				CryptoPlayerPrefs.SetInt("coins", coins);
 				game.messOn = offers[i, 0];
@@ -164,7 +164,7 @@ public class StoreTests : SceneTest
 				Assert.True(Shows(i == 0 ? Text("UnlocksIn") + " 600 " + Text("Plays") : Text("CoinsToRemoveAds")));
 				Press(Text("Purchase"));
 				Host.Step(60);
-				Assert.Equal(enough == 1 ? 0 : coins, game.coins);
+				Assert.Equal(enough == 1 ? 1 : coins, game.coins);
 				Assert.Equal(game.coins, CryptoPlayerPrefs.GetInt("coins"));
 				if (enough == 0)
 					Assert.Equal(GAMEMODE.EARN, game.gameStatus);

@@ -153,7 +153,7 @@ namespace SmartLocalization {
 		        scrollViewX=0;
 		        scrollViewY=0;
 		        scrollViewW=500;
-		        scrollViewH=availableLanguages.Count*80;
+		        scrollViewH=(availableLanguages.Count+1)*80;
 		        
 		        scrollPosition = GUI.BeginScrollView( new Rect( scrollPosX, scrollPosY, scrollPosW, scrollPosH ), scrollPosition, new Rect( scrollViewX, scrollViewY, scrollViewW, scrollViewH ),false, false );
 
