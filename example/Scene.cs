@@ -283,7 +283,7 @@ public class Scene
 		UnityEngine.Object asset;
 		if (!placeholders.TryGetValue(name, out asset))
 		{
-			asset = type == typeof(Texture2D) ? (UnityEngine.Object) new Texture2D(4, 4) : AudioClip.Create(name, 44100, 1, 44100, false, false);
+			asset = type == typeof(Texture2D) ? new Texture2D(4, 4) : AudioClip.Create(name, 44100, 1, 44100, false, false);
 			asset.name = name;
 			placeholders[name] = asset;
 		}

@@ -337,7 +337,7 @@ public partial class GameLogic : MonoBehaviour {
 
 		// A destroyed Unity object converts to false, so stale references left in mapData are
 		// skipped here.
-		if ((bool)mapData[(int)mapPos.x,(int)mapPos.y].modelObj.model) {
+		if (mapData[(int)mapPos.x,(int)mapPos.y].modelObj.model) {
 			Destroy( mapData[(int)mapPos.x,(int)mapPos.y].modelObj.model);
 		}
 	}
@@ -717,9 +717,8 @@ public partial class GameLogic : MonoBehaviour {
 
 	void ChangeLane(int pos = 0) {
 
-		float s = playerSpeed;
 		// Skid pitch rises with speed: at 0.44 it is 0.94.
-		gameSoundScript.transform.audio.pitch = 0.5f+(s*1);
+		gameSoundScript.transform.audio.pitch = 0.5f+(playerSpeed*1);
 		gameSoundScript.playOneShotSound(gameSoundScript.audioSkid);
 		if(pos==0){
 			if(targetPlayerPos.x==LEFT_POS_X){

@@ -1009,8 +1009,7 @@ public partial class GameLogic : MonoBehaviour
 					return;
 				
 				//DISPLAY STARS
-				int ggscore = gscore2-30;
-				int stars = ggscore / 10;
+				int stars = (gscore2-30) / 10;
 
 				if(stars>21)
 					stars=21;
@@ -1062,9 +1061,8 @@ public partial class GameLogic : MonoBehaviour
 					if(l2>14)
 						l2 = 14;
 					mult = l2*incGS;
-					int pm = mxInc;				
 					if(i<stars)
-						GUI.DrawTexture(new Rect(ystarOffset+pm+(i-7)*incGS,starYpos+incGS,gsize,gsize),imageGoldStar);
+						GUI.DrawTexture(new Rect(ystarOffset+mxInc+(i-7)*incGS,starYpos+incGS,gsize,gsize),imageGoldStar);
 					else
 						break;
 				}
@@ -1074,9 +1072,8 @@ public partial class GameLogic : MonoBehaviour
 					if(l2>21)
 						l2 = 21;
 					mult = l2*incGS;
-					int pm = mxInc;				
 					if(i<stars)
-						GUI.DrawTexture(new Rect(ystarOffset+pm+(i-14)*incGS,starYpos+incGS*2,gsize,gsize),imageGoldStar);
+						GUI.DrawTexture(new Rect(ystarOffset+mxInc+(i-14)*incGS,starYpos+incGS*2,gsize,gsize),imageGoldStar);
 					else
 						break;
 				}

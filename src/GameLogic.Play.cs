@@ -509,7 +509,7 @@ public partial class GameLogic : MonoBehaviour {
 		// Obstacles scroll toward +z each frame.
 		for (int i=0; i < obstacleList.Count; i++ )
 		{	
-            GameObject obstacle = (GameObject)obstacleList[i];
+            GameObject obstacle = obstacleList[i];
 			Vector3 pos=obstacle.transform.localPosition;
 			// Clamping y at 0 keeps objects from sinking below the road while they are moved by
 			// position.
@@ -525,8 +525,7 @@ public partial class GameLogic : MonoBehaviour {
 			else {
 				if (pos.z>-43f  && soundIsOn==1 && obstacle.transform.audio!=null) { // engine sound cars approaching
 					obstacle.transform.audio.enabled=true;
-					float scaleVal=playerSpeed ;
-					obstacle.transform.audio.pitch=0.5f+scaleVal*1.0f;
+					obstacle.transform.audio.pitch=0.5f+playerSpeed*1.0f;
 				}
 			    if (gameType==GAMETYPE.BONUS3 && obstacle.tag=="KILLERZOMBIE") {
 					obstacle.transform.LookAt(player_modelObj.model.transform.localPosition);
@@ -565,7 +564,7 @@ public partial class GameLogic : MonoBehaviour {
 					}
 				}
 				else if (obstacle.rigidbody) {
-					((Rigidbody)obstacle.transform.rigidbody).transform.localPosition = pos;
+					obstacle.transform.rigidbody.transform.localPosition = pos;
 				}
 				else {
 					obstacle.transform.localPosition = pos;
@@ -583,7 +582,7 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < sceneryList.Count; i++)
 		{	
-            GameObject gob = (GameObject)sceneryList[i];
+            GameObject gob = sceneryList[i];
 			if (gob) {
 				Vector3 pos=gob.transform.localPosition;
 				pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
@@ -598,7 +597,7 @@ public partial class GameLogic : MonoBehaviour {
 		}
 		for (int i=0; i < propsList.Count; i++)
 		{	
-            GameObject gob = (GameObject)propsList[i];
+            GameObject gob = propsList[i];
 			Vector3 pos=gob.transform.localPosition;
 			pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
 			// The dust storm's particles get twice the scroll speed added to their world velocity
@@ -627,9 +626,9 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < pavementList.Count; i++)
 		{	
-            GameObject gob = (GameObject)pavementList[i];
+            GameObject gob = pavementList[i];
 			if (gob.rigidbody) {
-				Vector3 pos=((Rigidbody)gob.transform.rigidbody).transform.localPosition;
+				Vector3 pos=gob.transform.rigidbody.transform.localPosition;
 				pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
 				if (pos.z>0f) {
 					Destroy ( gob );
@@ -663,7 +662,7 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < bonusList.Count; i++)
 		{	
-            GameObject bonus = (GameObject)bonusList[i];
+            GameObject bonus = bonusList[i];
 			Vector3 pos=bonus.transform.localPosition;
 			pos.z+=playerSpeed*SPEEDx*Time.deltaTime;
 			if (pos.y<-10) {
@@ -696,7 +695,7 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < obstacleList.Count; i++)
 		{	
-            GameObject obstacle = (GameObject)obstacleList[i];
+            GameObject obstacle = obstacleList[i];
 			Destroy ( obstacle );
 		}
 		obstacleList.Clear ();
@@ -705,19 +704,19 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < sceneryList.Count; i++)
 		{	
-            GameObject gob = (GameObject)sceneryList[i];
+            GameObject gob = sceneryList[i];
 			Destroy ( gob );
 		}
 		sceneryList.Clear ();
 		for (int i=0; i < pavementList.Count; i++)
 		{	
-            GameObject gob = (GameObject)pavementList[i];
+            GameObject gob = pavementList[i];
 			Destroy ( gob );
 		}
 		pavementList.Clear ();
 		for (int i=0; i < propsList.Count; i++)
 		{	
-            GameObject gob = (GameObject)propsList[i];
+            GameObject gob = propsList[i];
 			Destroy ( gob );
 		}
 		propsList.Clear ();
@@ -726,7 +725,7 @@ public partial class GameLogic : MonoBehaviour {
 	{
 		for (int i=0; i < bonusList.Count; i++)
 		{	
-            GameObject bonus = (GameObject)bonusList[i];
+            GameObject bonus = bonusList[i];
 			Destroy ( bonus );
 		}
 		bonusList.Clear ();

@@ -178,8 +178,7 @@ CryptoPlayerPrefs.Save();
 					RenderSettings.ambientLight = Color.blue;
 					cameraMain.camera.backgroundColor = new Color(4f/255f, 3f/255f, 69f/255f);
 					carHeadlights.SetActive(true);
-					Vector3 lightPos = new Vector3(3f, 3f, -17f);
-					carHeadlights.transform.localPosition = lightPos;
+					carHeadlights.transform.localPosition = new Vector3(3f, 3f, -17f);
 					mainLight.SetActive(false);
 				}
 				else if (col<=64)
@@ -341,7 +340,7 @@ CryptoPlayerPrefs.Save();
 			// Each vehicle is placed SELECT_GAP further along X than the one before. selectList[i]
 			// must be the object that the call below just created.
 			Vector3 targetPos = Camera.main.ScreenToWorldPoint(new Vector3(0.5f, 0.5f, -1f));
-			targetPos.x = targetPos.x+((float)i*SELECT_GAP);
+			targetPos.x = targetPos.x+(i*SELECT_GAP);
 			targetPos.y = targetPos.y-18;
 			targetPos.z = targetPos.z-14;
 			Vector3 targetRot = new Vector3(0f, 0f, 0f);

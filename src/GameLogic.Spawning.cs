@@ -95,7 +95,7 @@ public partial class GameLogic : MonoBehaviour {
 				int xx=UnityEngine.Random.Range(-160,160);
 				// Jitters the lane position by up to ±1.6 units, e.g. xx = -160 moves it 1.6 to
 				// the left.
-				posX+= (float)(xx/100.0f);
+				posX+= xx/100.0f;
 				
 				
 				originPOS = new Vector3(posX, 0, startZPos);
@@ -147,7 +147,7 @@ public partial class GameLogic : MonoBehaviour {
 	}
 
 	private void addLampost( Vector3 targetOPos, Vector3 targetORot) {
-		GameObject prefab=(GameObject)gameModels.prop_Model_lamp;
+		GameObject prefab=gameModels.prop_Model_lamp;
 		if (isNewPavementPosOk(prefab, targetOPos, targetORot)) {
 			createPavementModel3D(prefab, targetOPos, targetORot);
 		}
@@ -211,7 +211,7 @@ public partial class GameLogic : MonoBehaviour {
 				targetORot= new Vector3(0, 0, 0);	        	
 	        }
 	        
-	        GameObject prefab = (GameObject)gameModels.people3DArray[pickNum];
+	        GameObject prefab = gameModels.people3DArray[pickNum];
 			if (isNewPavementPosOk(prefab, targetOPos, targetORot)) {
 				GameObject go=createPavementModel3D(prefab, targetOPos, targetORot);
 				
@@ -259,9 +259,9 @@ public partial class GameLogic : MonoBehaviour {
         	
             GameObject prefab;
             if (selectedVehicle>=(int)VEHICLE.TRUCK_WATER ) {
-       	        prefab = (GameObject)gameModels.prop_Model_bonusWater;
+       	        prefab = gameModels.prop_Model_bonusWater;
             } else {
-            	prefab = (GameObject)gameModels.props3DArray[(int)PROP.DIAMOND];
+            	prefab = gameModels.props3DArray[(int)PROP.DIAMOND];
             }
             
 			if (isNewBonusPosOk(prefab, targetPos, targetRef)) {
@@ -299,7 +299,7 @@ public partial class GameLogic : MonoBehaviour {
 				pickNum=UnityEngine.Random.Range(0, 14);
 			}
             
-			return (GameObject)gameModels.zombie3DArray[pickNum];
+			return gameModels.zombie3DArray[pickNum];
 		}
 	
 		// NORMAL LEVELS
@@ -326,22 +326,22 @@ public partial class GameLogic : MonoBehaviour {
         int from=0;
         int to=26;
 
-        from = (int)0;
+        from = 0;
         to = gameModels.scenery3DArray.Length;
 		// Each stageScene limits scenery to a range of enum values, and `to` is inclusive because
 		// of the +1 below. Any other stageScene uses the full array, where the +1 would step one
 		// past the end.
 		switch(stageScene) {
-		case 0: from=(int)0; to=(int)SCENERY.BUILD_9; break;
+		case 0: from=0; to=(int)SCENERY.BUILD_9; break;
 		case 1: from=(int)SCENERY.PARTY; to=(int)SCENERY.WHITE_STORE; break;
 		case 2: from=(int)SCENERY.FUELSTATION; to=(int)SCENERY.BUILD_BLUE; break;
 		case 3: from=(int)SCENERY.SCHOOL; to=(int)SCENERY.PARK_FENCES; break;
 		case 4: from=(int)SCENERY.BUILD_PARK; to=(int)SCENERY.SOLAR; break;
 		case 5: from=(int)SCENERY.GREEN_STORE; to=(int)SCENERY.YELLOW_GRAFFIITI; break;
-		case 6: from=0; to=(int)gameModels.scenery3DArray.Length-1; break;
+		case 6: from=0; to=gameModels.scenery3DArray.Length-1; break;
 		}
         int num=UnityEngine.Random.Range(from, to+1);
-        return (GameObject)gameModels.scenery3DArray[num];
+        return gameModels.scenery3DArray[num];
     }
 	// first time only
 	private void create1stObsticles() {
@@ -356,9 +356,9 @@ public partial class GameLogic : MonoBehaviour {
 			}
 			
 			int xx=UnityEngine.Random.Range(-200,200);
-			posX+= (float)(xx/100.0f);
+			posX+= xx/100.0f;
 			// Places the three opening vehicles 15, 30 and 45 units ahead of startZPos.
-			float posZ= (float) ((i*3+3)*5);
+			float posZ= (i*3+3)*5;
 			
 			Vector3 originPOS = new Vector3(posX, 0, startZPos + posZ);
 			Vector3 originREF;
@@ -423,7 +423,7 @@ public partial class GameLogic : MonoBehaviour {
 				Vector3 targetORot = new Vector3(0, 0, 0);
 				
 				GameObject prefab;
-				prefab = (GameObject)gameModels.props3DArray[(int)PROP.DIAMOND];
+				prefab = gameModels.props3DArray[(int)PROP.DIAMOND];
 				
 				if (isNewBonusPosOk(prefab, targetOPos, targetORot)) {
 					CreateBonusModel3D(prefab, targetOPos, targetORot);			
@@ -440,8 +440,8 @@ public partial class GameLogic : MonoBehaviour {
 
 		// iPhones screen size: 3.5inch, 4inch
 		// iPads screen size: 7.9inch, 9.7inch, 10.1inch and 10.5inch
-        float WIDTH = ((float)Screen.width/Screen.dpi);
-        float HEIGHT = ((float)Screen.height/Screen.dpi);
+        float WIDTH = (Screen.width/Screen.dpi);
+        float HEIGHT = (Screen.height/Screen.dpi);
 
         double diag=Mathf.Sqrt(Mathf.Pow(WIDTH,2)+Mathf.Pow(HEIGHT,2));
         // A diagonal of 6 inches or more counts as a tablet, e.g. 5.8 by 7.7 inches gives about

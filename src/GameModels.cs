@@ -209,7 +209,7 @@ public class GameModels : MonoBehaviour {
 		// when missing, so running Start again never stacks duplicate components on the same
 		// prefab.
 		for (var i = 0; i < vehiclesArray.Length; i ++) {
-			GameObject go = (GameObject) vehiclesArray[i];
+			GameObject go = vehiclesArray[i];
 			if (!go.GetComponent<Rigidbody>()) {
 				go.AddComponent<Rigidbody>();
 			}
@@ -224,7 +224,7 @@ public class GameModels : MonoBehaviour {
 		// The loop starts at 1 because index 0 is prop_Model_bonus, which keeps its physics and is
 		// handled just below. Every other prop has its collider and Rigidbody stripped.
 		for (var i = 1; i < props3DArray.Length; i ++) {
-			GameObject go = (GameObject) props3DArray[i];
+			GameObject go = props3DArray[i];
 			if (go.GetComponent<BoxCollider>()) {
 				// Passing true lets DestroyImmediate remove components from prefab assets, which
 				// plain Destroy refuses to do.
@@ -246,7 +246,7 @@ public class GameModels : MonoBehaviour {
 		// Scenery is decoration only. Stripping its colliders and Rigidbodies keeps vehicles from
 		// hitting it.
 		for (var i = 0; i < scenery3DArray.Length; i ++) {
-			GameObject go = (GameObject) scenery3DArray[i];
+			GameObject go = scenery3DArray[i];
 			if (go.GetComponent<BoxCollider>()) {
 				Object.DestroyImmediate(go.collider, true);
 			}
@@ -258,7 +258,7 @@ public class GameModels : MonoBehaviour {
 		// People and zombies get a Rigidbody and BoxCollider so vehicles can collide with them.
 		// Existing components are kept rather than replaced.
 		for (var i = 0; i < people3DArray.Length; i ++) {
-			GameObject go = (GameObject) people3DArray[i];
+			GameObject go = people3DArray[i];
 			if (!go.GetComponent<Rigidbody>()) {
 				go.AddComponent<Rigidbody>();
 			}
@@ -268,7 +268,7 @@ public class GameModels : MonoBehaviour {
 		}
 
 		for (var i = 0; i < zombie3DArray.Length; i ++) {
-			GameObject go = (GameObject) zombie3DArray[i];
+			GameObject go = zombie3DArray[i];
 			if (!go.GetComponent<Rigidbody>()) {
 				go.AddComponent<Rigidbody>();
 			}

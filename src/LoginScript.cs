@@ -145,7 +145,7 @@ public class LoginScript : MonoBehaviour {
 			return;
 
 		
-		GUI. skin = (GUISkin) skin;
+		GUI. skin = skin;
 		
 		// 4:3 aspect
 		var refWidth = 768f;

@@ -53,9 +53,9 @@ public class SocialScript : MonoBehaviour {
 		if (!iOS_PostToServices.CanPostToActivity())
 		{
 			uint actStatus = (uint) iOS_PostToServices.GetActivityState();
-			if (actStatus == (uint) 9999) {
+			if (actStatus == 9999) {
 				GUI.Box(rectActivity, "Activity\n(Unavailable)\n\n-> iOS Only");
-			} else if (actStatus==(uint) 1) {
+			} else if (actStatus==1) {
 				GUI.Box(rectActivity, "Activity\n(Unavailable)\n\n-> Lower iOS Version");
 			} else {
 				GUI.Box(rectActivity, "Activity\n(Unavailable)");

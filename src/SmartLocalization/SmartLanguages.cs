@@ -108,7 +108,7 @@ namespace SmartLocalization {
 			if (!showLanguageScreen)
 				return;
 		
-			GUI. skin = (GUISkin) skin;
+			GUI. skin = skin;
 
 	        Vector4 posAnim;
 	        var fontSize=50;
