@@ -164,7 +164,7 @@ public partial class GameLogic : MonoBehaviour {
 	void CreateRoadLeft(int mapRow, float y, float z){
 		GameObject model;
 		// Vehicles numbered 31 and up run on water tiles, which are raised by 3.
-		if(selectedVehicle>=31){
+		if(selectedVehicle>=(int)VEHICLE.TRUCK_WATER){
 			model = gameModels.water_square;
 			
 			y+=3;
@@ -172,7 +172,7 @@ public partial class GameLogic : MonoBehaviour {
 			model = gameModels.road_straight;
 		}
 		if(showStage!=0 && junction==0){
-			if(selectedVehicle>=31){
+			if(selectedVehicle>=(int)VEHICLE.TRUCK_WATER){
 				model = gameModels.water_straightText;
 			}else{
 				model = gameModels.road_straightText;
@@ -217,7 +217,7 @@ public partial class GameLogic : MonoBehaviour {
 	
 	void CreateRoadRight(int mapRow, float y, float z ){
 		GameObject model;
-		if(selectedVehicle>=31){
+		if(selectedVehicle>=(int)VEHICLE.TRUCK_WATER){
 			model = gameModels.water_square;
 			
 			y+=3;

@@ -1124,7 +1124,7 @@ public partial class GameLogic : MonoBehaviour
 					chartboostGameScript.showAdd();
 					
 					//KII CLOUD ANALYTIC
-				    if((int)gameType == 0 || gameType == GAMETYPE.STORMY)
+				    if(gameType == GAMETYPE.NORMAL || gameType == GAMETYPE.STORMY)
 						kiiCloudScript.kiiEventPlay();
 					else if(gameType == GAMETYPE.BONUS1)
 						kiiCloudScript.kiiEventPlayBonus1();

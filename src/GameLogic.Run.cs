@@ -134,7 +134,7 @@ CryptoPlayerPrefs.Save();
 				if (col<20)
 				{
                     // Vehicles at index 31 and above never get BONUS3 from this roll, only STORMY.
-                    if (selectedVehicle >= 31)
+                    if (selectedVehicle >= (int)VEHICLE.TRUCK_WATER)
 					{
 						gameType = GAMETYPE.STORMY;
 					}
