@@ -66,18 +66,18 @@ public class AgeGateScript : MonoBehaviour
 			
 				GUI.skin = skin;
 	
-				float screenW = 1024.0f;
-				float screenH = 768.0f;
+				float refHeight = 1024.0f;
+				float refWidth = 768.0f;
 			
-				float posy = Screen.height;
-				float posx = Screen.width;
+				float actHeight = Screen.height;
+				float actWidth = Screen.width;
 			
 				// Scales from a 768-wide, 1024-high layout, so a 1536x2048 screen gives factors of
 				// 2 and 2.
-				float multi1 = posy / screenW;
-				float multi2 = posx / screenH;
+				float scaleY = actHeight / refHeight;
+				float scaleX = actWidth / refWidth;
 
-				GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (multi2, multi1, 1.0f));
+				GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (scaleX, scaleY, 1.0f));
 
 	
 				if (activeAgeGate) {

@@ -396,12 +396,12 @@ public partial class GameLogic : MonoBehaviour {
 			print ("CreateSelectVehicleModel3D model = null");
 			return;
 		}
-		var obstacle = (GameObject)Instantiate(model, pos, Quaternion.identity);
+		var lineupVehicle = (GameObject)Instantiate(model, pos, Quaternion.identity);
 		// Lineup models are made kinematic and gravity-free so they stay where they are placed.
-		obstacle.rigidbody.isKinematic = true;
-		obstacle.rigidbody.useGravity = false;
-		obstacle.transform.parent = vehicleLineup.transform;
-		selectList.Add (obstacle);
+		lineupVehicle.rigidbody.isKinematic = true;
+		lineupVehicle.rigidbody.useGravity = false;
+		lineupVehicle.transform.parent = vehicleLineup.transform;
+		selectList.Add (lineupVehicle);
 
 	}
 	
@@ -500,25 +500,25 @@ public partial class GameLogic : MonoBehaviour {
 			pos.y = 2.14f;
 		}
 
-		var obstacle = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
-		obstacle.transform.parent = obstacles.transform;
-		Vector3 sc = obstacle.transform.localScale;
+		var scenery = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
+		scenery.transform.parent = obstacles.transform;
+		Vector3 sc = scenery.transform.localScale;
 		// Scenery is doubled in size after instantiation, and it is added to sceneryList so later
 		// overlap checks see it.
 		sc.x*=2;
 		sc.y*=2;
 		sc.z*=2;
-		obstacle.transform.localScale = sc;
-		sceneryList.Add (obstacle);
+		scenery.transform.localScale = sc;
+		sceneryList.Add (scenery);
 		
 	}
 
 
 	void createPropModel3D(GameObject model, Vector3 pos, Vector3 rot){
 
-		var obstacle = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
-		obstacle.transform.parent = obstacles.transform;
-		propsList.Add (obstacle);
+		var prop = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
+		prop.transform.parent = obstacles.transform;
+		propsList.Add (prop);
 		
 	}
 	
@@ -526,11 +526,11 @@ public partial class GameLogic : MonoBehaviour {
 	
 	void CreateBonusModel3D(GameObject model, Vector3 pos, Vector3 rot){
 		
-		var obstacle = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
-		obstacle.transform.parent = obstacles.transform;
-		bonusList.Add (obstacle);
+		var bonus = (GameObject)Instantiate(model, pos, Quaternion.Euler(rot));
+		bonus.transform.parent = obstacles.transform;
+		bonusList.Add (bonus);
 		// Bonuses float, because gravity is turned off on their rigidbody.
-		obstacle.rigidbody.useGravity = false;
+		bonus.rigidbody.useGravity = false;
 	}
 	
 	

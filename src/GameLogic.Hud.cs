@@ -199,8 +199,8 @@ public partial class GameLogic : MonoBehaviour
 				string giftString = updateGift();
 				curv = animMessageVect(rectWelcGiftS,rectWelcGift);
 				GUI.skin.label.fontSize = 60;
-				Vector2 biffCost = GUI.skin.label.CalcSize(new GUIContent(smartLanguages.getText("ZiggyRoad.Gift")));
-				drawLable(smartLanguages.getText("ZiggyRoad.Gift"),60,(int)curv.x,(int)curv.y,(int)biffCost.x,(int)biffCost.y,1,colWhite);
+				Vector2 giftLabelSize = GUI.skin.label.CalcSize(new GUIContent(smartLanguages.getText("ZiggyRoad.Gift")));
+				drawLable(smartLanguages.getText("ZiggyRoad.Gift"),60,(int)curv.x,(int)curv.y,(int)giftLabelSize.x,(int)giftLabelSize.y,1,colWhite);
 											
 				curv = animMessageVect(rectWelcClaimS,rectWelcClaim);
 				if(giftStatus == GIFT.CAN_CLAIM)
@@ -775,15 +775,15 @@ public partial class GameLogic : MonoBehaviour
 					GUI.DrawTexture(new Rect(curv.x+50,curv.y-200,curv.z-100,curv.w+150),imageMessageBox);					
 				
 					drawLable(smartLanguages.getText("ZiggyRoad.GameType"),60,(int)curv.x+50+10,(int)curv.y-200+20,(int)curv.z-100-20,80,0,rcol);
-					bool oldButt = false;
+					bool normalGamePressed = false;
 					curv = animHudVect(rectNormGame1S,rectNormGame1);			
 					styleButtonEarn.normal.textColor = Color.Lerp(bcol2, rcol, Mathf.PingPong(Time.time*0.5f, 1.0f));
 					if(GUI.Button(new Rect(curv.x,curv.y,curv.z,curv.w),smartLanguages.getText("ZiggyRoad.NormalGame"),styleButtonEarn))
 					{
-						oldButt = true;
+						normalGamePressed = true;
 					}
 					styleButtonEarn.normal.textColor = Color.white;
-					if(oldButt==true)
+					if(normalGamePressed==true)
 					{
 						gameSoundScript.playStopSound(gameSoundScript.audioButtonPositive,true,0.0f);
 						setGameType(GAMETYPE.NORMAL,false);	//NORMAL = 0 - dont show message
@@ -792,13 +792,13 @@ public partial class GameLogic : MonoBehaviour
 						return;
 					}
 				
-					bool oldButt2 = false;
+					bool stormyGamePressed = false;
 					curv = animHudVect(rectNormGame2S,rectNormGame2);			
 					if(GUI.Button(new Rect(curv.x,curv.y,curv.z,curv.w),smartLanguages.getText("ZiggyRoad.StormyGame"),styleButtonEarn))
 					{
-						oldButt2 = true;
+						stormyGamePressed = true;
 					}
-					if(oldButt2==true)
+					if(stormyGamePressed==true)
 					{
 						gameSoundScript.playStopSound(gameSoundScript.audioButtonPositive,true,0.0f);
 						setGameType(GAMETYPE.STORMY,true);
@@ -1013,7 +1013,7 @@ public partial class GameLogic : MonoBehaviour
 
 				if(stars>21)
 					stars=21;
-				int ystarOffset = 0;
+				int starXOffset = 0;
 				float gsize;
 				int starYpos; 
 				if(stars<7)
@@ -1025,13 +1025,13 @@ public partial class GameLogic : MonoBehaviour
 				{
 					gsize = 75;
 					starYpos = (int)rectGameOverGoldStar.y-33;
-					ystarOffset = 5;
+					starXOffset = 5;
 				}
 				else 
 				{
 					gsize = 50;
 					starYpos = (int)rectGameOverGoldStar.y-66;
-					ystarOffset = 10;
+					starXOffset = 10;
 				}
 				
 				int incGS = 110;
@@ -1051,7 +1051,7 @@ public partial class GameLogic : MonoBehaviour
 					mult = l2*incGS;
 					wmult = (384-mult/2)+7;
 					if(i<stars)
-						GUI.DrawTexture(new Rect(ystarOffset+wmult+i*incGS,starYpos,gsize,gsize),imageGoldStar);
+						GUI.DrawTexture(new Rect(starXOffset+wmult+i*incGS,starYpos,gsize,gsize),imageGoldStar);
 					else
 						break;
 				}
@@ -1062,7 +1062,7 @@ public partial class GameLogic : MonoBehaviour
 						l2 = 14;
 					mult = l2*incGS;
 					if(i<stars)
-						GUI.DrawTexture(new Rect(ystarOffset+mxInc+(i-7)*incGS,starYpos+incGS,gsize,gsize),imageGoldStar);
+						GUI.DrawTexture(new Rect(starXOffset+mxInc+(i-7)*incGS,starYpos+incGS,gsize,gsize),imageGoldStar);
 					else
 						break;
 				}
@@ -1073,7 +1073,7 @@ public partial class GameLogic : MonoBehaviour
 						l2 = 21;
 					mult = l2*incGS;
 					if(i<stars)
-						GUI.DrawTexture(new Rect(ystarOffset+mxInc+(i-14)*incGS,starYpos+incGS*2,gsize,gsize),imageGoldStar);
+						GUI.DrawTexture(new Rect(starXOffset+mxInc+(i-14)*incGS,starYpos+incGS*2,gsize,gsize),imageGoldStar);
 					else
 						break;
 				}

@@ -377,52 +377,52 @@ public partial class GameLogic : MonoBehaviour {
 		rectEarnVideoBS =  new Rect (540, -80, 200, 80);
 		rectEarnVideoB =  new Rect (540, 0+200, 200, 80);
 		
-		// The buttons are ad (55) high. Subtracting offset -25 moves each one 25 down, so for
+		// The buttons are buttonHeight (55) high. Subtracting offset -25 moves each one 25 down, so for
 		// example 280 becomes 305.
-		int ad = 55;
+		int buttonHeight = 55;
 		int offset = -25;
 		
 		//Earn a Free Play
 		rectEarnReferS =  new Rect (10, -60, 520, 60);
 		rectEarnRefer =  new Rect (10, 0+300, 520, 60);
 		
-		rectEarnReferBS =  new Rect (540, -ad, 200, ad);
-		rectEarnReferB =  new Rect (540, 280-offset, 200, ad);
+		rectEarnReferBS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnReferB =  new Rect (540, 280-offset, 200, buttonHeight);
 		
 		//Free Coins 
 		rectEarnShareS =  new Rect (10, -60, 520, 60);
 		rectEarnShare =  new Rect (10, 0+380, 520, 60);
 		
-		rectEarnShareBS =  new Rect (540, -ad, 200, ad);
-		rectEarnShareB =  new Rect (540, 360-offset, 200, ad);
+		rectEarnShareBS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnShareB =  new Rect (540, 360-offset, 200, buttonHeight);
 		
 		//3 Free Coins
 		rectEarnRateS =  new Rect (10, -60, 520, 60);
 		rectEarnRate =  new Rect (10, 0+460, 520, 60);
 		
-		rectEarnRateBS =  new Rect (540, -ad, 200, ad);
-		rectEarnRateB =  new Rect (540, 440-offset, 200, ad);
+		rectEarnRateBS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnRateB =  new Rect (540, 440-offset, 200, buttonHeight);
 		
 		//Buy 100 Coins
 		rectEarnBuy100S =  new Rect (10, -60, 520, 60);
 		rectEarnBuy100 =  new Rect (10, 0+540, 520, 60);
 		
-		rectEarnBuy100BS =  new Rect (540, -ad, 200, ad);
-		rectEarnBuy100B =  new Rect (540, 520-offset, 200, ad);
+		rectEarnBuy100BS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnBuy100B =  new Rect (540, 520-offset, 200, buttonHeight);
 		
 		//Buy 200 Coins
 		rectEarnBuy200S =  new Rect (10, -60, 520, 60);
 		rectEarnBuy200 =  new Rect (10, 0+620, 520, 60);
 		
-		rectEarnBuy200BS =  new Rect (540, -ad, 200, ad);
-		rectEarnBuy200B =  new Rect (540, 600-offset, 200, ad);
+		rectEarnBuy200BS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnBuy200B =  new Rect (540, 600-offset, 200, buttonHeight);
 
 		//Buy 500 Coins
 		rectEarnBuy500S =  new Rect (10, -60, 520, 60);
 		rectEarnBuy500 =  new Rect (10, 0+700, 520, 60);
 		
-		rectEarnBuy500BS =  new Rect (540, -ad, 200, ad);
-		rectEarnBuy500B =  new Rect (540, 680-offset, 200, ad);
+		rectEarnBuy500BS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnBuy500B =  new Rect (540, 680-offset, 200, buttonHeight);
 
 		rectEarnBuy1500S =  new Rect (10, -60, 520, 60);
 		rectEarnBuy1500 =  new Rect (10, 0+780, 520, 60);
@@ -430,8 +430,8 @@ public partial class GameLogic : MonoBehaviour {
 		rectEarnBuyS1500S =  new Rect (153, -60, 520, 60);
 		rectEarnBuyS1500 =  new Rect (153, 0+780, 520, 60);
 
-		rectEarnBuy1500BS =  new Rect (540, -ad, 200, ad);
-		rectEarnBuy1500B =  new Rect (540, 760-offset, 200, ad);
+		rectEarnBuy1500BS =  new Rect (540, -buttonHeight, 200, buttonHeight);
+		rectEarnBuy1500B =  new Rect (540, 760-offset, 200, buttonHeight);
 		
 		
 		rectEarnMenuBS =  new Rect (20, 1024, 135, 135);
@@ -646,18 +646,16 @@ public partial class GameLogic : MonoBehaviour {
 		
 		GUI.skin = skin;
 		//scaling GUI
-		float wrx = 1024;
-		float wry = 768;
+		float refHeight = 1024;
+		float refWidth = 768;
 		
-		// Height and width are assigned crosswise on purpose. rx is the real height, scaled
-		// against the 1024 design height, and ry is the real width, scaled against the 768 design
-		// width. The layout is portrait 768x1024.
-		float rx = Screen.height;
-		float ry = Screen.width;
+		// The layout is portrait 768x1024.
+		float actHeight = Screen.height;
+		float actWidth = Screen.width;
 		
 		
-		float cy = rx / wrx;
-		float cx = ry / wry  ;
+		float cy = actHeight / refHeight;
+		float cx = actWidth / refWidth  ;
 		
 			
 		// Every GUI Rect below is in 768x1024 design units. This matrix stretches them to the real

@@ -284,16 +284,16 @@ public partial class GameLogic : MonoBehaviour {
 		pos.y=pos.y+1;
 		gameOverCollision.transform.localScale = scale;
 		gameOverCollision.transform.localPosition=pos;
-		// A crash spawns the game-over particles only once per life (while gob is null); only
+		// A crash spawns the game-over particles only once per life (while gameOverParticleObj is null); only
 		// NORMAL, STORMY and BONUS1 end the game here, other modes survive contact.
 		if (isBoundsIntercepting(gameOverCollision.transform.renderer.bounds, obstacleList)) {
             gameSoundScript.playStopSound(gameSoundScript.audioCrash,true,0);
-			if (gob==null) {
-				gob=Instantiate(particleGameOver,player_modelObj.model.transform.localPosition,Quaternion.identity) as GameObject;	 
-				pos = gob.transform.localPosition;
+			if (gameOverParticleObj==null) {
+				gameOverParticleObj=Instantiate(particleGameOver,player_modelObj.model.transform.localPosition,Quaternion.identity) as GameObject;	 
+				pos = gameOverParticleObj.transform.localPosition;
 				pos.y = pos.y + 4f;
-				gob.transform.localPosition = pos;
-		    	gob.SetActive(true);
+				gameOverParticleObj.transform.localPosition = pos;
+		    	gameOverParticleObj.SetActive(true);
 			}
 			if (gameType==GAMETYPE.NORMAL || gameType==GAMETYPE.STORMY || gameType==GAMETYPE.BONUS1)
 				gameOver();
@@ -424,12 +424,12 @@ public partial class GameLogic : MonoBehaviour {
 		// drawn, and the junction opens when it reaches zero.
 		if (junction==0) {
 			if (junctionCount==0) {
-                int wounder = 200;
+                int maxJunctionCount = 200;
                 if (stage > 5)
-                    wounder = 100;
+                    maxJunctionCount = 100;
                 if (stage > 7)
-                    wounder = 50;
-                junctionCount=Random.Range(2,wounder);
+                    maxJunctionCount = 50;
+                junctionCount=Random.Range(2,maxJunctionCount);
 			}
 			else {
 				junctionCount--;

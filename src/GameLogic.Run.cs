@@ -407,13 +407,13 @@ CryptoPlayerPrefs.Save();
 				}
 				vehicle.transform.eulerAngles = e;
 				
-				Vector3 e2 = vehicle.transform.localPosition;
-				e2.y +=0.75f;
-				if (e2.y>8f)
+				Vector3 pos = vehicle.transform.localPosition;
+				pos.y +=0.75f;
+				if (pos.y>8f)
 				{
-					e2.y = 8f;
+					pos.y = 8f;
 				}
-				vehicle.transform.localPosition = e2;
+				vehicle.transform.localPosition = pos;
 			} 
 			else
 			{
@@ -431,13 +431,13 @@ CryptoPlayerPrefs.Save();
 				}
 				
 				
-				Vector3 e2 = vehicle.transform.localPosition;
-				e2.y -= 0.75f;
-				if (e2.y<3.62f)
+				Vector3 pos = vehicle.transform.localPosition;
+				pos.y -= 0.75f;
+				if (pos.y<3.62f)
 				{
-					e2.y = 3.62f;
+					pos.y = 3.62f;
 				}
-				vehicle.transform.localPosition = e2;
+				vehicle.transform.localPosition = pos;
 			}
 		}
 	}

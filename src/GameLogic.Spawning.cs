@@ -92,10 +92,10 @@ public partial class GameLogic : MonoBehaviour {
 					posX=RIGHT_POS_X; // RIGHT
 				}
 				
-				int xx=UnityEngine.Random.Range(-160,160);
-				// Jitters the lane position by up to ±1.6 units, e.g. xx = -160 moves it 1.6 to
+				int jitter=UnityEngine.Random.Range(-160,160);
+				// Jitters the lane position by up to ±1.6 units, e.g. jitter = -160 moves it 1.6 to
 				// the left.
-				posX+= xx/100.0f;
+				posX+= jitter/100.0f;
 				
 				
 				originPOS = new Vector3(posX, 0, startZPos);
@@ -190,7 +190,7 @@ public partial class GameLogic : MonoBehaviour {
 	        	pickNum=UnityEngine.Random.Range(0, gameModels.people3DArray.Length-1);
 	        }
 	        
-			float xDiff1=UnityEngine.Random.Range(0, 20)/10.0f;
+			float xDiff=UnityEngine.Random.Range(0, 20)/10.0f;
 	        
 			// The division here is integer division, so Range(0, 400)/100 gives 0 to 3 and zDiff
 			// is one of -2, -1, 0 or 1, never a fraction.
@@ -199,9 +199,9 @@ public partial class GameLogic : MonoBehaviour {
 	        
 			
 			if (targetOPos.x<0) {
-				targetOPos.x += 0.5f+xDiff1;
+				targetOPos.x += 0.5f+xDiff;
 			} else {
-				targetOPos.x -= 0.5f+xDiff1;
+				targetOPos.x -= 0.5f+xDiff;
 			}
 			
 	        Vector3 targetORot;
@@ -307,18 +307,18 @@ public partial class GameLogic : MonoBehaviour {
         count += gameModels.obstacleArray.Length;
 
         // One random index covers both arrays, vehicles first and then obstacles, e.g. with 10
-        // vehicles, num 12 maps to obstacleArray[2].
-        int num=UnityEngine.Random.Range(0,count);
+        // vehicles, modelIndex 12 maps to obstacleArray[2].
+        int modelIndex=UnityEngine.Random.Range(0,count);
 		// Rolling the CRASH_STUFF value swaps it for a vehicle index below BUS_RED.
-		if (num==(int)OBSTACLE.CRASH_STUFF) {
+		if (modelIndex==(int)OBSTACLE.CRASH_STUFF) {
 			// With Random square bonuses to launch
-			num=UnityEngine.Random.Range(0,(int)VEHICLE.BUS_RED);
+			modelIndex=UnityEngine.Random.Range(0,(int)VEHICLE.BUS_RED);
 		}
         
-        if (num>(gameModels.vehiclesArray.Length-1)) {
-            return gameModels.obstacleArray[num-gameModels.vehiclesArray.Length];
+        if (modelIndex>(gameModels.vehiclesArray.Length-1)) {
+            return gameModels.obstacleArray[modelIndex-gameModels.vehiclesArray.Length];
         } else {
-            return gameModels.vehiclesArray[num];
+            return gameModels.vehiclesArray[modelIndex];
         }
 	}
 	
@@ -340,8 +340,8 @@ public partial class GameLogic : MonoBehaviour {
 		case 5: from=(int)SCENERY.GREEN_STORE; to=(int)SCENERY.YELLOW_GRAFFIITI; break;
 		case 6: from=0; to=gameModels.scenery3DArray.Length-1; break;
 		}
-        int num=UnityEngine.Random.Range(from, to+1);
-        return gameModels.scenery3DArray[num];
+        int sceneryIndex=UnityEngine.Random.Range(from, to+1);
+        return gameModels.scenery3DArray[sceneryIndex];
     }
 	// first time only
 	private void create1stObsticles() {
@@ -355,8 +355,8 @@ public partial class GameLogic : MonoBehaviour {
 				posX=RIGHT_POS_X; // RIGHT
 			}
 			
-			int xx=UnityEngine.Random.Range(-200,200);
-			posX+= xx/100.0f;
+			int jitter=UnityEngine.Random.Range(-200,200);
+			posX+= jitter/100.0f;
 			// Places the three opening vehicles 15, 30 and 45 units ahead of startZPos.
 			float posZ= (i*3+3)*5;
 			

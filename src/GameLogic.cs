@@ -689,7 +689,7 @@ public partial class GameLogic : MonoBehaviour
 	private int showStage;
 	private int stageScene;
 
-	private GameObject gob;
+	private GameObject gameOverParticleObj;
 
 	private int isRoadWorks;
 	private GameObject roadWorksObj;
@@ -955,8 +955,8 @@ public partial class GameLogic : MonoBehaviour
      	loginScript.loginStatusFB = LOGIN_FB.NONE;
      	loginScript.loginStatusKII = LOGIN_KII.NONE;
 
-		// gob is cleared so that no object from an earlier run is referenced.
-		gob = null;
+		// gameOverParticleObj is cleared so that no object from an earlier run is referenced.
+		gameOverParticleObj = null;
 
 		// A swipe needs at least 50 units of finger travel within 0.5 seconds. A slower or shorter
 		// touch does not count as a swipe.

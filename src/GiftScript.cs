@@ -13,7 +13,7 @@ public class GiftScript : MonoBehaviour {
 
 	public GameObject slotMachine;
 	private int turns;
-	private bool doing;
+	private bool isSpinning;
 	private int wonCoins;
 	
 	//crore play buttons pos and scale
@@ -56,7 +56,7 @@ public class GiftScript : MonoBehaviour {
 			return;
 		}
 		print("start Gift 2");
-		doing = false;
+		isSpinning = false;
 		turns = turn;
 		// messOn 15 is the spin screen. OnGUI draws 16 for won coins, 17 for a won car and 18 for
 		// a loss.
@@ -113,16 +113,16 @@ public class GiftScript : MonoBehaviour {
 
 		GUI.skin = gameLogic.skin;
 		//the UI will now scale fine
-		float sw = 1024;
-		float sh = 768;
-		float rw = Screen.height;
-		float rh = Screen.width;
+		float refHeight = 1024;
+		float refWidth = 768;
+		float actHeight = Screen.height;
+		float actWidth = Screen.width;
 		
-		float factor_x = (float)rw / (float)sw;
-		float factor_y = (float)rh / (float)sh;
+		float scaleY = actHeight / refHeight;
+		float scaleX = actWidth / refWidth;
 		
 		//change Matrix
-		GUI.matrix = (Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(factor_y, factor_x, 1))); 
+		GUI.matrix = (Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scaleX, scaleY, 1))); 
 		gameLogic.styleButtonEarn.fontSize = 70;
 		Vector4 vAnim;
 		if (gameLogic.messOn == 15) { // spin slot
@@ -132,7 +132,7 @@ public class GiftScript : MonoBehaviour {
 
 			vAnim = gameLogic.animMessageVect(rectStopS, rectStop);
 			// While the reels spin, no button is drawn, so a second spin cannot start.
-			if (!doing) {
+			if (!isSpinning) {
 				if (turns > 0) {
 					if (GUI.Button (new Rect (vAnim.x, vAnim.y, vAnim.z, vAnim.w), gameLogic.smartLanguages.getText ("ZiggyRoad.Spin") + " " + turns.ToString (),
 				            gameLogic.styleButtonEarn)) {
@@ -146,7 +146,7 @@ public class GiftScript : MonoBehaviour {
 							sWP_SlotMachine.EnableSound = false;
 						}
 						sWP_SlotMachine.StartStopReels(); //Required method
-						doing = true;
+						isSpinning = true;
 					}
 				} else if (GUI.Button (new Rect (vAnim.x, vAnim.y, vAnim.z, vAnim.w), gameLogic.smartLanguages.getText ("ZiggyRoad.Continue"),
 				                 gameLogic.styleButtonEarn)) {
@@ -212,7 +212,7 @@ public class GiftScript : MonoBehaviour {
 		int a = int.Parse(words[0]);
 		int b = int.Parse(words[1]);
 		int c = int.Parse(words[2]);
-		doing = false;
+		isSpinning = false;
 		// Reel value 0 means coins. Random.Range with integers excludes the upper bound, so the
 		// multiplier is 1 to 9 and the award is 25 to 225 coins.
 		if (a == 0) {
@@ -239,7 +239,7 @@ public class GiftScript : MonoBehaviour {
 	
 	//Fired when a slot machine has finished spinning
 	void OnReelsFinished(GameObject go) {
-		// Clearing doing re-enables the spin or Continue button when a spin ends without a match.
-		doing = false;
+		// Clearing isSpinning re-enables the spin or Continue button when a spin ends without a match.
+		isSpinning = false;
 	}
 }
